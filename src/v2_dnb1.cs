@@ -351,8 +351,6 @@ public class v2_dnb1 : MonoBehaviour {
                         startTime = 1;
                     }  
 
-                    aud.timeSamples = startTime; 
-
                     if(firstTime)
                     {
                         aud.volume = volumeMax;
@@ -361,6 +359,8 @@ public class v2_dnb1 : MonoBehaviour {
                         startTime = 1;
                         firstTime = false;
                     }
+
+                    aud.timeSamples = startTime; 
 
                     aud.Play();
 

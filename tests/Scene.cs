@@ -14,10 +14,10 @@ static class Scene
 {
     public record Sound(double time, string source, string clip, float pitch, float volume, int from);
 
-    // Runs the player with these arguments (seeded, so the run repeats) and returns the lines it printed.
-    public static string[] Play(string arguments)
+    // Runs the player with these arguments, seeded so that the run repeats, and returns the lines it printed.
+    public static string[] Play(string arguments, int seed = 1)
     {
-        return Capture(() => Assert.Equal(0, Program.Main((arguments + " --seed 1").Split(' '))));
+        return Capture(() => Assert.Equal(0, Program.Main((arguments + " --seed " + seed).Split(' '))));
     }
 
     public static string[] Capture(Action run)

@@ -392,7 +392,7 @@ public class md_alice : MonoBehaviour
 		
 		if (name == "Grain_b5")
 		{
-			if (aud.isPlaying == false && (Random.Range(0, 1000) > 999))
+			if (aud.isPlaying == false && (Random.Range(0, 1001) > 999))
 			{
 				startTime = 1;
 				

@@ -312,9 +312,10 @@ public class md_amen1 : MonoBehaviour
 			if(gameObject.name == "sound22" && seconds > 100) audMute = false;
 			if(gameObject.name == "sound24" && seconds > 120) audMute = false;
 		}
-		if(endMode && gameObject.name == "sound25") {
+		if(endMode && gameObject.name == "sound25" && !aud.isPlaying) {
 			audMute = false;
 			aud.timeSamples = 1;
+			playTime = aud.clip.samples;
 			aud.pitch = 1f;
 			aud.volume = volumeMax;
 			aud.Play ();

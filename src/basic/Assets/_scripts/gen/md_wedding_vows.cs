@@ -499,7 +499,6 @@ public class md_wedding_vows : MonoBehaviour {
 		else noteLength="long";
 		if(firstTime==true){
 			noteLength="long";
-			firstTime=false;
 		}
 
 		SendMessageUpwards("setNewLengthOnParent",noteLength);
