@@ -89,12 +89,12 @@ public class SequencerTests
     [Fact]
     public void WeddingVowsPartsPlayOnTheirMeasuresInTheChoosersLengthAndRoot()
     {
-        string[] lines = Scene.Play("md_wedding_vows bass pad chimes fizzbell cymbal606 epiano hihat stabs glide chooser --parent md_weddingVowParent");
+        string[] lines = Scene.Play("md_wedding_vows bass pad chimes fizzbell cymbal606 epiano hihat stabs glide chooser --parent md_weddingVowParent --seconds 100", seed: 2);
         double measure = 3 * 60 / 124.0;
 
         Assert.Equal("the chooser chose Length: long, root note: G", lines.First(l => l.StartsWith("the chooser chose")));
         var sounds = Scene.Sounds(lines);
-        Assert.Equal((int)(60 / measure) + 1, sounds.Count(s => s.source == "cymbal606"));
+        Assert.Equal((int)(100 / measure) + 1, sounds.Count(s => s.source == "cymbal606"));
         Assert.All(sounds, s => OnGrid(s.time, measure));
         Assert.All(sounds.Where(s => s.source == "pad"), s => Assert.Equal(0, (Math.Round(s.time / measure) + 1) % 16));   // measure 16, 32 ...
         string length = null, root = null;
