@@ -1,4 +1,5 @@
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 // The pieces that schedule whole loops on their ClipPlayer children, and the long-form pieces that end by themselves.
@@ -83,6 +84,23 @@ public class LoopTests
         Assert.Matches("^mata_mada_suki_8bars_([1-9]|10)$", scheduled[0].clip);
         Assert.Contains(sounds, s => s.time > 560 && s.source.StartsWith("ClipPlayer"));
         Assert.Contains(sounds, s => s.time > 560 && s.source.StartsWith("sound"));
+    }
+
+    [Fact]
+    public void PolysSwitchTheChorusOfTheClipPlayerThatPlays()
+    {
+        Engine.Reset();
+        UnityEngine.Random.InitState(1);
+        md_17_polys script = new GameObject("sound1").AddComponent<md_17_polys>();
+        Scene.Capture(() =>
+        {
+            for (int second = 0; second < 200; second++)   // its filters are switched in pairs: high-pass and chorus together
+            {
+                Engine.Run(1);
+                Assert.Equal((script.hpf0.enabled, script.hpf1.enabled), (script.chorus0.enabled, script.chorus1.enabled));
+            }
+        });
+        Assert.False(script.chorus0.enabled && script.chorus1.enabled);
     }
 
     [Fact]

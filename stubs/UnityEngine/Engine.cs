@@ -30,8 +30,7 @@ namespace UnityEngine
             {
                 foreach (AudioSource source in components.OfType<AudioSource>().ToList()) source.Advance(1 / 60.0);
                 keysUp.Clear();
-                keysUp.UnionWith(keysLeft.Where(k => k.time <= time + 1e-6).Select(k => k.key));
-                keysLeft.RemoveAll(k => k.time <= time + 1e-6);
+                keysUp.UnionWith(TakeDue(keysLeft));
                 for (int i = 0; i < components.Count; i++)
                 {
                     if (components[i] is MonoBehaviour script && !script.started)
@@ -40,16 +39,19 @@ namespace UnityEngine
                         script.Call("Start", null);
                     }
                 }
-                foreach ((float time, Action call) due in callsLeft.Where(c => c.time <= time + 1e-6).ToList())
-                {
-                    callsLeft.Remove(due);
-                    due.call();
-                }
+                foreach (Action call in TakeDue(callsLeft)) call();
                 List<MonoBehaviour> scripts = components.OfType<MonoBehaviour>().ToList();
                 foreach (MonoBehaviour script in scripts.Where(s => s.enabled)) script.Call("Update", null);
                 foreach (MonoBehaviour script in scripts) script.RunInvokes();
                 foreach (MonoBehaviour script in scripts) script.RunCoroutines();
             }
+        }
+
+        static List<T> TakeDue<T>(List<(float time, T item)> left)
+        {
+            List<T> due = left.Where(e => e.time <= time + 1e-6).Select(e => e.item).ToList();
+            left.RemoveAll(e => e.time <= time + 1e-6);
+            return due;
         }
     }
 }
