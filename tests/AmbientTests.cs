@@ -65,6 +65,7 @@ public class AmbientTests
         Assert.DoesNotContain(chords, time => time > 22 && time < 300);
         Assert.Contains(chords, time => time > 300);
         Assert.DoesNotContain(sounds, s => s.clip == "south_melbourne" && s.time > 22 && s.time < 300);
+        Assert.Equal(1, sounds.First(s => s.clip == "south_melbourne" && s.time >= 300).volume);   // back at its full volume
     }
 
     [Fact]

@@ -34,6 +34,10 @@ public class GrainTests
         Assert.DoesNotContain(sounds, s => s.source == "Grain_b1" && s.time > 10 && s.time < 60);
         Assert.Contains(sounds, s => s.source == "Grain_b2" && s.time > 10 && s.time < 60);
         Assert.Contains(sounds, s => s.source == "Grain_b1" && s.time > 60);
+
+        // a mute made more than 90 s after the last automatic one holds too
+        sounds = Scene.Sounds(Scene.Play("md_4 " + Scene.Names("Grain_b", 9) + " --seconds 160 --key 100:Alpha1"));
+        Assert.DoesNotContain(sounds, s => s.source == "Grain_b1" && s.time > 100);
     }
 
     [Fact]
@@ -124,7 +128,7 @@ public class GrainTests
 
         for (int n = 1; n <= 4; n++)
             Assert.Contains(sounds, s => s.source == "sound" + n);
-        Assert.All(sounds, s => Assert.Matches("^md_bb([1-9]|[1-9][0-9]|1[01][0-9]|12[0-8])$", s.clip));
+        Assert.All(sounds, s => Assert.InRange(int.Parse(s.clip.Substring(5)), 32 * (s.source[5] - '1') + 1, 32 * (s.source[5] - '0')));   // each object its group of md_bb1 … md_bb128
         Assert.All(sounds, s => Assert.InRange(s.pitch, 0.125f, 16f));
         Assert.All(sounds, s => Assert.InRange(s.volume, 0.35f, 0.75f));
         Assert.True(sounds.Select(s => s.clip).Distinct().Count() > 20);

@@ -550,14 +550,16 @@ public class OPT_RMX : MonoBehaviour
 			}
 			else if (this.name == "sound3")
 			{
-				aud.clip = clips[Random.Range(34, 95)];
+				aud.clip = clips[Random.Range(64, 95)];
 			}
 			else if (this.name == "sound4")
 			{
 				aud.clip = clips[Random.Range(96, 127)];
 			}
-
-			aud.clip = clips[Random.Range(0, clips.Length)];
+			else
+			{
+				aud.clip = clips[Random.Range(0, clips.Length)];
+			}
 			clipLength = aud.clip.samples;
 			aud.panStereo = Random.Range(-1f, 1f);
 

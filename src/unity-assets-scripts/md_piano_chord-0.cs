@@ -283,6 +283,7 @@ public class md_piano_chord : MonoBehaviour
         //Atmos, you get neither an FadeIn nor out, because this is an ever-rolling sheet of barely perceptible ambience.
         if (audAtmos.isPlaying == false && mute == false)
         {
+            audAtmos.volume = audAtmosVol;
             audAtmos.Play();
         }
         if (audAtmos.isPlaying == true && mute == true)

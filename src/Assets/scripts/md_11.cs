@@ -442,6 +442,7 @@ void Update()
         if(Input.GetKeyUp(KeyCode.Alpha1) && soundName == "1a") {
 	        if (audMute == false) {
 		        audMute = true;
+		        muteBeat = seconds;
 		        Debug.Log("Sound1 Off");
 	        } else {
 		        audMute = false;
@@ -452,6 +453,7 @@ void Update()
         if(Input.GetKeyUp(KeyCode.Alpha2) && soundName == "2a") {
 	        if (audMute == false) {
 		        audMute = true;
+		        muteBeat = seconds;
 		        Debug.Log("Sound2 Off");
 	        } else {
 		        audMute = false;
@@ -462,6 +464,7 @@ void Update()
         if(Input.GetKeyUp(KeyCode.Alpha3) && soundName == "3a") {
 	        if (audMute == false) {
 		        audMute = true;
+		        muteBeat = seconds;
 		        Debug.Log("Sound3 Off");
 	        } else {
 		        audMute = false;
@@ -472,6 +475,7 @@ void Update()
         if(Input.GetKeyUp(KeyCode.Alpha4) && soundName == "4a") {
 	        if (audMute == false) {
 		        audMute = true;
+		        muteBeat = seconds;
 		        Debug.Log("Sound4 Off");
 	        } else {
 		        audMute = false;
@@ -482,6 +486,7 @@ void Update()
         if(Input.GetKeyUp(KeyCode.Alpha5) && soundName == "5a") {
 	        if (audMute == false) {
 		        audMute = true;
+		        muteBeat = seconds;
 		        Debug.Log("Sound5 Off");
 	        } else {
 		        audMute = false;
@@ -492,6 +497,7 @@ void Update()
         if(Input.GetKeyUp(KeyCode.Alpha6) && soundName == "6a") {
 	        if (audMute == false) {
 		        audMute = true;
+		        muteBeat = seconds;
 		        Debug.Log("Sound6 Off");
 	        } else {
 		        audMute = false;
@@ -502,6 +508,7 @@ void Update()
         if(Input.GetKeyUp(KeyCode.Alpha7) && soundName == "7a") {
 	        if (audMute == false) {
 		        audMute = true;
+		        muteBeat = seconds;
 		        Debug.Log("Sound7 Off");
 	        } else {
 		        audMute = false;
@@ -512,6 +519,7 @@ void Update()
         if(Input.GetKeyUp(KeyCode.Alpha8) && soundName == "8a") {
 	        if (audMute == false) {
 		        audMute = true;
+		        muteBeat = seconds;
 		        Debug.Log("Sound8 Off");
 	        } else {
 		        audMute = false;
@@ -522,6 +530,7 @@ void Update()
         if(Input.GetKeyUp(KeyCode.Alpha9) && soundName == "9a") {
 	        if (audMute == false) {
 		        audMute = true;
+		        muteBeat = seconds;
 		        Debug.Log("Sound9 Off");
 	        } else {
 		        audMute = false;

@@ -257,6 +257,7 @@ public class md_4 : MonoBehaviour {
 		if(Input.GetKeyUp (KeyCode.Alpha1) && soundName == "1a"){
 			if (audMute == false) {
 				audMute = true;
+				muteBeat = seconds;
 				Debug.Log ("Sound1 Off");
 			} else {
 				audMute = false;
@@ -267,6 +268,7 @@ public class md_4 : MonoBehaviour {
 		if(Input.GetKeyUp (KeyCode.Alpha2) && soundName == "2a"){
 			if (audMute == false) {
 				audMute = true;
+				muteBeat = seconds;
 				Debug.Log ("Sound2 Off");
 			} else {
 				audMute = false;
@@ -277,6 +279,7 @@ public class md_4 : MonoBehaviour {
 		if(Input.GetKeyUp (KeyCode.Alpha3) && soundName == "3a"){
 			if (audMute == false) {
 				audMute = true;
+				muteBeat = seconds;
 				Debug.Log ("Sound3 Off");
 			} else {
 				audMute = false;
@@ -287,6 +290,7 @@ public class md_4 : MonoBehaviour {
 		if(Input.GetKeyUp (KeyCode.Alpha4) && soundName == "4a"){
 			if (audMute == false) {
 				audMute = true;
+				muteBeat = seconds;
 				Debug.Log ("Sound4 Off");
 			} else {
 				audMute = false;
@@ -297,6 +301,7 @@ public class md_4 : MonoBehaviour {
 		if(Input.GetKeyUp (KeyCode.Alpha5) && soundName == "5a"){
 			if (audMute == false) {
 				audMute = true;
+				muteBeat = seconds;
 				Debug.Log ("Sound5 Off");
 			} else {
 				audMute = false;
@@ -307,6 +312,7 @@ public class md_4 : MonoBehaviour {
 		if(Input.GetKeyUp (KeyCode.Alpha6) && soundName == "6a"){
 			if (audMute == false) {
 				audMute = true;
+				muteBeat = seconds;
 				Debug.Log ("Sound6 Off");
 			} else {
 				audMute = false;
@@ -317,6 +323,7 @@ public class md_4 : MonoBehaviour {
 		if(Input.GetKeyUp (KeyCode.Alpha7) && soundName == "7a"){
 			if (audMute == false) {
 				audMute = true;
+				muteBeat = seconds;
 				Debug.Log ("Sound7 Off");
 			} else {
 				audMute = false;
@@ -327,6 +334,7 @@ public class md_4 : MonoBehaviour {
 		if(Input.GetKeyUp (KeyCode.Alpha8) && soundName == "8a"){
 			if (audMute == false) {
 				audMute = true;
+				muteBeat = seconds;
 				Debug.Log ("Sound8 Off");
 			} else {
 				audMute = false;
@@ -337,6 +345,7 @@ public class md_4 : MonoBehaviour {
 		if(Input.GetKeyUp (KeyCode.Alpha9) && soundName == "9a"){
 			if (audMute == false) {
 				audMute = true;
+				muteBeat = seconds;
 				Debug.Log ("Sound9 Off");
 			} else {
 				audMute = false;
