@@ -332,11 +332,11 @@ public class md_piano_chord : MonoBehaviour
 
         if (audFundamental.isPlaying == false && audChord1.isPlaying == false && audChord2.isPlaying == false && audChord3.isPlaying == false && playFund == true)
         {
-            int vary1foo = Random.Range(1, 5);
-            if (vary1foo == 1) { audFundamental.clip = soundCsharp0f; }
-            if (vary1foo == 2) { audFundamental.clip = soundCsharp0ff; }
-            if (vary1foo == 3) { audFundamental.clip = soundCsharp0mf; }
-            if (vary1foo == 4) { audFundamental.clip = soundCsharp0p; }
+            int dynamicChoice = Random.Range(1, 5);
+            if (dynamicChoice == 1) { audFundamental.clip = soundCsharp0f; }
+            if (dynamicChoice == 2) { audFundamental.clip = soundCsharp0ff; }
+            if (dynamicChoice == 3) { audFundamental.clip = soundCsharp0mf; }
+            if (dynamicChoice == 4) { audFundamental.clip = soundCsharp0p; }
 
             audFundamental.volume = Random.Range(audFundamentalVolMin, audFundamentalVolMax);
 
@@ -355,43 +355,43 @@ public class md_piano_chord : MonoBehaviour
             {
                 if (audChord1BasicPitchChooser >= 1f && audChord1BasicPitchChooser <= 1.12246)
                 {
-                    int foo = Random.Range(1, 5);
-                    if (foo == 1) { audChord1.clip = soundC1f; }
-                    if (foo == 2) { audChord1.clip = soundC1ff; }
-                    if (foo == 3) { audChord1.clip = soundC1mf; }
-                    if (foo == 4) { audChord1.clip = soundC1p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord1.clip = soundC1f; }
+                    if (dynamicChoice == 2) { audChord1.clip = soundC1ff; }
+                    if (dynamicChoice == 3) { audChord1.clip = soundC1mf; }
+                    if (dynamicChoice == 4) { audChord1.clip = soundC1p; }
 
                     audChord1RealPitchChooser = 0f + (1f + (audChord1BasicPitchChooser - 1f));
                 }
                 else if (audChord1BasicPitchChooser > 1.12246f && audChord1BasicPitchChooser <= 1.33483f)
                 {
-                    int bar = Random.Range(1, 5);
-                    if (bar == 1) { audChord1.clip = soundDsharp1f; }
-                    if (bar == 2) { audChord1.clip = soundDsharp1ff; }
-                    if (bar == 3) { audChord1.clip = soundDsharp1mf; }
-                    if (bar == 4) { audChord1.clip = soundDsharp1p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord1.clip = soundDsharp1f; }
+                    if (dynamicChoice == 2) { audChord1.clip = soundDsharp1ff; }
+                    if (dynamicChoice == 3) { audChord1.clip = soundDsharp1mf; }
+                    if (dynamicChoice == 4) { audChord1.clip = soundDsharp1p; }
 
                     //Adjusting pitch of second note in chord because we're playing a single octave from a sampling of that single octave.
                     audChord1RealPitchChooser = 0f + (1f + (audChord1BasicPitchChooser - 1.12246f));
                 }
                 else if (audChord1BasicPitchChooser > 1.33483f && audChord1BasicPitchChooser <= 1.68179f)
                 {
-                    int baz = Random.Range(1, 5);
-                    if (baz == 1) { audChord1.clip = soundFsharp1f; }
-                    if (baz == 2) { audChord1.clip = soundFsharp1ff; }
-                    if (baz == 3) { audChord1.clip = soundFsharp1mf; }
-                    if (baz == 4) { audChord1.clip = soundFsharp1p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord1.clip = soundFsharp1f; }
+                    if (dynamicChoice == 2) { audChord1.clip = soundFsharp1ff; }
+                    if (dynamicChoice == 3) { audChord1.clip = soundFsharp1mf; }
+                    if (dynamicChoice == 4) { audChord1.clip = soundFsharp1p; }
 
                     //Adjusting pitch of second note in chord because we're playing a single octave from a sampling of that single octave.
                     audChord1RealPitchChooser = 0f + (1f + (audChord1BasicPitchChooser - 1.33483f));
                 }
                 else if (audChord1BasicPitchChooser > 1.68179f && audChord1BasicPitchChooser < 2f)
                 {
-                    int oof = Random.Range(1, 5);
-                    if (oof == 1) { audChord1.clip = soundA1f; }
-                    if (oof == 2) { audChord1.clip = soundA1ff; }
-                    if (oof == 3) { audChord1.clip = soundA1mf; }
-                    if (oof == 4) { audChord1.clip = soundA1p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord1.clip = soundA1f; }
+                    if (dynamicChoice == 2) { audChord1.clip = soundA1ff; }
+                    if (dynamicChoice == 3) { audChord1.clip = soundA1mf; }
+                    if (dynamicChoice == 4) { audChord1.clip = soundA1p; }
 
                     //Adjusting pitch of third note in chord because we're playing a single octave from a sampling of that single octave.
                     audChord1RealPitchChooser = 0f + (1f + (audChord1BasicPitchChooser - 1.68179f));
@@ -401,38 +401,38 @@ public class md_piano_chord : MonoBehaviour
             {
                 if (audChord1BasicPitchChooser >= 1f && audChord1BasicPitchChooser <= 1.12246)
                 {
-                    int oop = Random.Range(1, 5);
-                    if (oop == 1) { audChord1.clip = soundC2f; }
-                    if (oop == 2) { audChord1.clip = soundC2ff; }
-                    if (oop == 3) { audChord1.clip = soundC2mf; }
-                    if (oop == 4) { audChord1.clip = soundC2p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord1.clip = soundC2f; }
+                    if (dynamicChoice == 2) { audChord1.clip = soundC2ff; }
+                    if (dynamicChoice == 3) { audChord1.clip = soundC2mf; }
+                    if (dynamicChoice == 4) { audChord1.clip = soundC2p; }
                     audChord1RealPitchChooser = 0f + (1f + (audChord1BasicPitchChooser - 1f));
                 }
                 else if (audChord1BasicPitchChooser > 1.12246f && audChord1BasicPitchChooser <= 1.33483f)
                 {
-                    int eep = Random.Range(1, 5);
-                    if (eep == 1) { audChord1.clip = soundDsharp2f; }
-                    if (eep == 2) { audChord1.clip = soundDsharp2ff; }
-                    if (eep == 3) { audChord1.clip = soundDsharp2mf; }
-                    if (eep == 4) { audChord1.clip = soundDsharp2p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord1.clip = soundDsharp2f; }
+                    if (dynamicChoice == 2) { audChord1.clip = soundDsharp2ff; }
+                    if (dynamicChoice == 3) { audChord1.clip = soundDsharp2mf; }
+                    if (dynamicChoice == 4) { audChord1.clip = soundDsharp2p; }
                     audChord1RealPitchChooser = 0f + (1f + (audChord1BasicPitchChooser - 1.12246f));
                 }
                 else if (audChord1BasicPitchChooser > 1.33483f && audChord1BasicPitchChooser <= 1.68179f)
                 {
-                    int yep = Random.Range(1, 5);
-                    if (yep == 1) { audChord1.clip = soundFsharp2f; }
-                    if (yep == 2) { audChord1.clip = soundFsharp2ff; }
-                    if (yep == 3) { audChord1.clip = soundFsharp2mf; }
-                    if (yep == 4) { audChord1.clip = soundFsharp2p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord1.clip = soundFsharp2f; }
+                    if (dynamicChoice == 2) { audChord1.clip = soundFsharp2ff; }
+                    if (dynamicChoice == 3) { audChord1.clip = soundFsharp2mf; }
+                    if (dynamicChoice == 4) { audChord1.clip = soundFsharp2p; }
                     audChord1RealPitchChooser = 0f + (1f + (audChord1BasicPitchChooser - 1.33483f));
                 }
                 else if (audChord1BasicPitchChooser > 1.68179f && audChord1BasicPitchChooser < 2f)
                 {
-                    int rep = Random.Range(1, 5);
-                    if (rep == 1) { audChord1.clip = soundA2f; }
-                    if (rep == 2) { audChord1.clip = soundA2ff; }
-                    if (rep == 3) { audChord1.clip = soundA2mf; }
-                    if (rep == 4) { audChord1.clip = soundA2p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord1.clip = soundA2f; }
+                    if (dynamicChoice == 2) { audChord1.clip = soundA2ff; }
+                    if (dynamicChoice == 3) { audChord1.clip = soundA2mf; }
+                    if (dynamicChoice == 4) { audChord1.clip = soundA2p; }
                     audChord1RealPitchChooser = 0f + (1f + (audChord1BasicPitchChooser - 1.68179f));
                 }
             }
@@ -440,38 +440,38 @@ public class md_piano_chord : MonoBehaviour
             {
                 if (audChord1BasicPitchChooser >= 1f && audChord1BasicPitchChooser <= 1.12246)
                 {
-                    int ree = Random.Range(1, 5);
-                    if (ree == 1) { audChord1.clip = soundC3f; }
-                    if (ree == 2) { audChord1.clip = soundC3ff; }
-                    if (ree == 3) { audChord1.clip = soundC3mf; }
-                    if (ree == 4) { audChord1.clip = soundC3p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord1.clip = soundC3f; }
+                    if (dynamicChoice == 2) { audChord1.clip = soundC3ff; }
+                    if (dynamicChoice == 3) { audChord1.clip = soundC3mf; }
+                    if (dynamicChoice == 4) { audChord1.clip = soundC3p; }
                     audChord1RealPitchChooser = 0f + (1f + (audChord1BasicPitchChooser - 1f));
                 }
                 else if (audChord1BasicPitchChooser > 1.12246f && audChord1BasicPitchChooser <= 1.33483f)
                 {
-                    int thee = Random.Range(1, 5);
-                    if (thee == 1) { audChord1.clip = soundDsharp3f; }
-                    if (thee == 2) { audChord1.clip = soundDsharp3ff; }
-                    if (thee == 3) { audChord1.clip = soundDsharp3mf; }
-                    if (thee == 4) { audChord1.clip = soundDsharp3p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord1.clip = soundDsharp3f; }
+                    if (dynamicChoice == 2) { audChord1.clip = soundDsharp3ff; }
+                    if (dynamicChoice == 3) { audChord1.clip = soundDsharp3mf; }
+                    if (dynamicChoice == 4) { audChord1.clip = soundDsharp3p; }
                     audChord1RealPitchChooser = 0f + (1f + (audChord1BasicPitchChooser - 1.12246f));
                 }
                 else if (audChord1BasicPitchChooser > 1.33483f && audChord1BasicPitchChooser <= 1.68179f)
                 {
-                    int thi = Random.Range(1, 5);
-                    if (thi == 1) { audChord1.clip = soundFsharp3f; }
-                    if (thi == 2) { audChord1.clip = soundFsharp3ff; }
-                    if (thi == 3) { audChord1.clip = soundFsharp3mf; }
-                    if (thi == 4) { audChord1.clip = soundFsharp3p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord1.clip = soundFsharp3f; }
+                    if (dynamicChoice == 2) { audChord1.clip = soundFsharp3ff; }
+                    if (dynamicChoice == 3) { audChord1.clip = soundFsharp3mf; }
+                    if (dynamicChoice == 4) { audChord1.clip = soundFsharp3p; }
                     audChord1RealPitchChooser = 0f + (1f + (audChord1BasicPitchChooser - 1.33483f));
                 }
                 else if (audChord1BasicPitchChooser > 1.68179f && audChord1BasicPitchChooser < 2f)
                 {
-                    int tho = Random.Range(1, 5);
-                    if (tho == 1) { audChord1.clip = soundA3f; }
-                    if (tho == 2) { audChord1.clip = soundA3ff; }
-                    if (tho == 3) { audChord1.clip = soundA3mf; }
-                    if (tho == 4) { audChord1.clip = soundA3p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord1.clip = soundA3f; }
+                    if (dynamicChoice == 2) { audChord1.clip = soundA3ff; }
+                    if (dynamicChoice == 3) { audChord1.clip = soundA3mf; }
+                    if (dynamicChoice == 4) { audChord1.clip = soundA3p; }
                     audChord1RealPitchChooser = 0f + (1f + (audChord1BasicPitchChooser - 1.68179f));
                 }
 
@@ -480,38 +480,38 @@ public class md_piano_chord : MonoBehaviour
             {
                 if (audChord1BasicPitchChooser >= 1f && audChord1BasicPitchChooser <= 1.12246)
                 {
-                    int tud = Random.Range(1, 5);
-                    if (tud == 1) { audChord1.clip = soundC4f; }
-                    if (tud == 2) { audChord1.clip = soundC4ff; }
-                    if (tud == 3) { audChord1.clip = soundC4mf; }
-                    if (tud == 4) { audChord1.clip = soundC4p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord1.clip = soundC4f; }
+                    if (dynamicChoice == 2) { audChord1.clip = soundC4ff; }
+                    if (dynamicChoice == 3) { audChord1.clip = soundC4mf; }
+                    if (dynamicChoice == 4) { audChord1.clip = soundC4p; }
                     audChord1RealPitchChooser = 0f + (1f + (audChord1BasicPitchChooser - 1f));
                 }
                 else if (audChord1BasicPitchChooser > 1.12246f && audChord1BasicPitchChooser <= 1.33483f)
                 {
-                    int fawr = Random.Range(1, 5);
-                    if (fawr == 1) { audChord1.clip = soundDsharp4f; }
-                    if (fawr == 2) { audChord1.clip = soundDsharp4ff; }
-                    if (fawr == 3) { audChord1.clip = soundDsharp4mf; }
-                    if (fawr == 4) { audChord1.clip = soundDsharp4p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord1.clip = soundDsharp4f; }
+                    if (dynamicChoice == 2) { audChord1.clip = soundDsharp4ff; }
+                    if (dynamicChoice == 3) { audChord1.clip = soundDsharp4mf; }
+                    if (dynamicChoice == 4) { audChord1.clip = soundDsharp4p; }
                     audChord1RealPitchChooser = 0f + (1f + (audChord1BasicPitchChooser - 1.12246f));
                 }
                 else if (audChord1BasicPitchChooser > 1.33483f && audChord1BasicPitchChooser <= 1.68179f)
                 {
-                    int mit = Random.Range(1, 5);
-                    if (mit == 1) { audChord1.clip = soundFsharp4f; }
-                    if (mit == 2) { audChord1.clip = soundFsharp4ff; }
-                    if (mit == 3) { audChord1.clip = soundFsharp4mf; }
-                    if (mit == 4) { audChord1.clip = soundFsharp4p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord1.clip = soundFsharp4f; }
+                    if (dynamicChoice == 2) { audChord1.clip = soundFsharp4ff; }
+                    if (dynamicChoice == 3) { audChord1.clip = soundFsharp4mf; }
+                    if (dynamicChoice == 4) { audChord1.clip = soundFsharp4p; }
                     audChord1RealPitchChooser = 0f + (1f + (audChord1BasicPitchChooser - 1.33483f));
                 }
                 else if (audChord1BasicPitchChooser > 1.68179f && audChord1BasicPitchChooser < 2f)
                 {
-                    int yin = Random.Range(1, 5);
-                    if (yin == 1) { audChord1.clip = soundA4f; }
-                    if (yin == 2) { audChord1.clip = soundA4ff; }
-                    if (yin == 3) { audChord1.clip = soundA4mf; }
-                    if (yin == 4) { audChord1.clip = soundA4p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord1.clip = soundA4f; }
+                    if (dynamicChoice == 2) { audChord1.clip = soundA4ff; }
+                    if (dynamicChoice == 3) { audChord1.clip = soundA4mf; }
+                    if (dynamicChoice == 4) { audChord1.clip = soundA4p; }
                     audChord1RealPitchChooser = 0f + (1f + (audChord1BasicPitchChooser - 1.68179f));
                 }
             }
@@ -519,38 +519,38 @@ public class md_piano_chord : MonoBehaviour
             {
                 if (audChord1BasicPitchChooser >= 1f && audChord1BasicPitchChooser <= 1.12246)
                 {
-                    int китайский = Random.Range(1, 5);
-                    if ( китайский == 1) { audChord1.clip = soundC5f; }
-                    if ( китайский == 2) { audChord1.clip = soundC5ff; }
-                    if ( китайский == 3) { audChord1.clip = soundC5mf; }
-                    if ( китайский == 4) { audChord1.clip = soundC5p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord1.clip = soundC5f; }
+                    if (dynamicChoice == 2) { audChord1.clip = soundC5ff; }
+                    if (dynamicChoice == 3) { audChord1.clip = soundC5mf; }
+                    if (dynamicChoice == 4) { audChord1.clip = soundC5p; }
                     audChord1RealPitchChooser = 0f + (1f + (audChord1BasicPitchChooser - 1f));
                 }
                 else if (audChord1BasicPitchChooser > 1.12246f && audChord1BasicPitchChooser <= 1.33483f)
                 {
-                    int neat = Random.Range(1, 5);
-                    if (neat == 1) { audChord1.clip = soundDsharp5f; }
-                    if (neat == 2) { audChord1.clip = soundDsharp5ff; }
-                    if (neat == 3) { audChord1.clip = soundDsharp5mf; }
-                    if (neat == 4) { audChord1.clip = soundDsharp5p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord1.clip = soundDsharp5f; }
+                    if (dynamicChoice == 2) { audChord1.clip = soundDsharp5ff; }
+                    if (dynamicChoice == 3) { audChord1.clip = soundDsharp5mf; }
+                    if (dynamicChoice == 4) { audChord1.clip = soundDsharp5p; }
                     audChord1RealPitchChooser = 0f + (1f + (audChord1BasicPitchChooser - 1.12246f));
                 }
                 else if (audChord1BasicPitchChooser > 1.33483f && audChord1BasicPitchChooser <= 1.68179f)
                 {
-                    int niat = Random.Range(1, 5);
-                    if (niat == 1) { audChord1.clip = soundFsharp5f; }
-                    if (niat == 2) { audChord1.clip = soundFsharp5ff; }
-                    if (niat == 3) { audChord1.clip = soundFsharp5mf; }
-                    if (niat == 4) { audChord1.clip = soundFsharp5p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord1.clip = soundFsharp5f; }
+                    if (dynamicChoice == 2) { audChord1.clip = soundFsharp5ff; }
+                    if (dynamicChoice == 3) { audChord1.clip = soundFsharp5mf; }
+                    if (dynamicChoice == 4) { audChord1.clip = soundFsharp5p; }
                     audChord1RealPitchChooser = 0f + (1f + (audChord1BasicPitchChooser - 1.33483f));
                 }
                 else if (audChord1BasicPitchChooser > 1.68179f && audChord1BasicPitchChooser < 2f)
                 {
-                    int nien = Random.Range(1, 5);
-                    if (nien == 1) { audChord1.clip = soundB5f; }
-                    if (nien == 2) { audChord1.clip = soundB5ff; }
-                    if (nien == 3) { audChord1.clip = soundB5mf; }
-                    if (nien == 4) { audChord1.clip = soundB5p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord1.clip = soundB5f; }
+                    if (dynamicChoice == 2) { audChord1.clip = soundB5ff; }
+                    if (dynamicChoice == 3) { audChord1.clip = soundB5mf; }
+                    if (dynamicChoice == 4) { audChord1.clip = soundB5p; }
                     audChord1RealPitchChooser = 0f + (1f + (audChord1BasicPitchChooser - 1.68179f));
                 }
             }
@@ -566,38 +566,38 @@ public class md_piano_chord : MonoBehaviour
             {
                 if (audChord2BasicPitchChooser >= 1f && audChord2BasicPitchChooser <= 1.12246)
                 {
-                    int bread = Random.Range(1, 5);
-                    if (bread == 1) { audChord2.clip = soundC1f; }
-                    if (bread == 2) { audChord2.clip = soundC1ff; }
-                    if (bread == 3) { audChord2.clip = soundC1mf; }
-                    if (bread == 4) { audChord2.clip = soundC1p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord2.clip = soundC1f; }
+                    if (dynamicChoice == 2) { audChord2.clip = soundC1ff; }
+                    if (dynamicChoice == 3) { audChord2.clip = soundC1mf; }
+                    if (dynamicChoice == 4) { audChord2.clip = soundC1p; }
                     audChord2RealPitchChooser = 0f + (1f + (audChord2BasicPitchChooser - 1f));
                 }
                 else if (audChord2BasicPitchChooser > 1.12246f && audChord2BasicPitchChooser <= 1.33483f)
                 {
-                    int bored = Random.Range(1, 5);
-                    if (bored == 1) { audChord2.clip = soundDsharp1f; }
-                    if (bored == 2) { audChord2.clip = soundDsharp1ff; }
-                    if (bored == 3) { audChord2.clip = soundDsharp1mf; }
-                    if (bored == 4) { audChord2.clip = soundDsharp1p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord2.clip = soundDsharp1f; }
+                    if (dynamicChoice == 2) { audChord2.clip = soundDsharp1ff; }
+                    if (dynamicChoice == 3) { audChord2.clip = soundDsharp1mf; }
+                    if (dynamicChoice == 4) { audChord2.clip = soundDsharp1p; }
                     audChord2RealPitchChooser = 0f + (1f + (audChord2BasicPitchChooser - 1.12246f));
                 }
                 else if (audChord2BasicPitchChooser > 1.33483f && audChord2BasicPitchChooser <= 1.68179f)
                 {
-                    int bearded = Random.Range(1, 5);
-                    if (bearded == 1) { audChord2.clip = soundFsharp1f; }
-                    if (bearded == 2) { audChord2.clip = soundFsharp1ff; }
-                    if (bearded == 3) { audChord2.clip = soundFsharp1mf; }
-                    if (bearded == 4) { audChord2.clip = soundFsharp1p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord2.clip = soundFsharp1f; }
+                    if (dynamicChoice == 2) { audChord2.clip = soundFsharp1ff; }
+                    if (dynamicChoice == 3) { audChord2.clip = soundFsharp1mf; }
+                    if (dynamicChoice == 4) { audChord2.clip = soundFsharp1p; }
                     audChord2RealPitchChooser = 0f + (1f + (audChord2BasicPitchChooser - 1.33483f));
                 }
                 else if (audChord2BasicPitchChooser > 1.68179f && audChord2BasicPitchChooser < 2f)
                 {
-                    int bread2 = Random.Range(1, 5);
-                    if (bread2 == 1) { audChord2.clip = soundA1f; }
-                    if (bread2 == 2) { audChord2.clip = soundA1ff; }
-                    if (bread2 == 3) { audChord2.clip = soundA1mf; }
-                    if (bread2 == 4) { audChord2.clip = soundA1p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord2.clip = soundA1f; }
+                    if (dynamicChoice == 2) { audChord2.clip = soundA1ff; }
+                    if (dynamicChoice == 3) { audChord2.clip = soundA1mf; }
+                    if (dynamicChoice == 4) { audChord2.clip = soundA1p; }
                     audChord2RealPitchChooser = 0f + (1f + (audChord2BasicPitchChooser - 1.68179f));
                 }
             }
@@ -605,38 +605,38 @@ public class md_piano_chord : MonoBehaviour
             {
                 if (audChord2BasicPitchChooser >= 1f && audChord2BasicPitchChooser <= 1.12246)
                 {
-                    int bread2 = Random.Range(1, 5);
-                    if (bread2 == 1) { audChord2.clip = soundC2f; }
-                    if (bread2 == 2) { audChord2.clip = soundC2ff; }
-                    if (bread2 == 3) { audChord2.clip = soundC2mf; }
-                    if (bread2 == 4) { audChord2.clip = soundC2p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord2.clip = soundC2f; }
+                    if (dynamicChoice == 2) { audChord2.clip = soundC2ff; }
+                    if (dynamicChoice == 3) { audChord2.clip = soundC2mf; }
+                    if (dynamicChoice == 4) { audChord2.clip = soundC2p; }
                     audChord2RealPitchChooser = 0f + (1f + (audChord2BasicPitchChooser - 1f));
                 }
                 else if (audChord2BasicPitchChooser > 1.12246f && audChord2BasicPitchChooser <= 1.33483f)
                 {
-                    int bread3 = Random.Range(1, 5);
-                    if (bread3 == 1) { audChord2.clip = soundDsharp2f; }
-                    if (bread3 == 2) { audChord2.clip = soundDsharp2ff; }
-                    if (bread3 == 3) { audChord2.clip = soundDsharp2mf; }
-                    if (bread3 == 4) { audChord2.clip = soundDsharp2p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord2.clip = soundDsharp2f; }
+                    if (dynamicChoice == 2) { audChord2.clip = soundDsharp2ff; }
+                    if (dynamicChoice == 3) { audChord2.clip = soundDsharp2mf; }
+                    if (dynamicChoice == 4) { audChord2.clip = soundDsharp2p; }
                     audChord2RealPitchChooser = 0f + (1f + (audChord2BasicPitchChooser - 1.12246f));
                 }
                 else if (audChord2BasicPitchChooser > 1.33483f && audChord2BasicPitchChooser <= 1.68179f)
                 {
-                    int bread4 = Random.Range(1, 5);
-                    if (bread4 == 1) { audChord2.clip = soundFsharp2f; }
-                    if (bread4 == 2) { audChord2.clip = soundFsharp2ff; }
-                    if (bread4 == 3) { audChord2.clip = soundFsharp2mf; }
-                    if (bread4 == 4) { audChord2.clip = soundFsharp2p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord2.clip = soundFsharp2f; }
+                    if (dynamicChoice == 2) { audChord2.clip = soundFsharp2ff; }
+                    if (dynamicChoice == 3) { audChord2.clip = soundFsharp2mf; }
+                    if (dynamicChoice == 4) { audChord2.clip = soundFsharp2p; }
                     audChord2RealPitchChooser = 0f + (1f + (audChord2BasicPitchChooser - 1.33483f));
                 }
                 else if (audChord2BasicPitchChooser > 1.68179f && audChord2BasicPitchChooser < 2f)
                 {
-                    int bread5 = Random.Range(1, 5);
-                    if (bread5 == 1) { audChord2.clip = soundA2f; }
-                    if (bread5 == 2) { audChord2.clip = soundA2ff; }
-                    if (bread5 == 3) { audChord2.clip = soundA2mf; }
-                    if (bread5 == 4) { audChord2.clip = soundA2p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord2.clip = soundA2f; }
+                    if (dynamicChoice == 2) { audChord2.clip = soundA2ff; }
+                    if (dynamicChoice == 3) { audChord2.clip = soundA2mf; }
+                    if (dynamicChoice == 4) { audChord2.clip = soundA2p; }
                     audChord2RealPitchChooser = 0f + (1f + (audChord2BasicPitchChooser - 1.68179f));
                 }
             }
@@ -644,38 +644,38 @@ public class md_piano_chord : MonoBehaviour
             {
                 if (audChord2BasicPitchChooser >= 1f && audChord2BasicPitchChooser <= 1.12246)
                 {
-                    int bread6 = Random.Range(1, 5);
-                    if (bread6 == 1) { audChord2.clip = soundC3f; }
-                    if (bread6 == 2) { audChord2.clip = soundC3ff; }
-                    if (bread6 == 3) { audChord2.clip = soundC3mf; }
-                    if (bread6 == 4) { audChord2.clip = soundC3p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord2.clip = soundC3f; }
+                    if (dynamicChoice == 2) { audChord2.clip = soundC3ff; }
+                    if (dynamicChoice == 3) { audChord2.clip = soundC3mf; }
+                    if (dynamicChoice == 4) { audChord2.clip = soundC3p; }
                     audChord2RealPitchChooser = 0f + (1f + (audChord2BasicPitchChooser - 1f));
                 }
                 else if (audChord2BasicPitchChooser > 1.12246f && audChord2BasicPitchChooser <= 1.33483f)
                 {
-                    int bread7 = Random.Range(1, 5);
-                    if (bread7 == 1) { audChord2.clip = soundDsharp3f; }
-                    if (bread7 == 2) { audChord2.clip = soundDsharp3ff; }
-                    if (bread7 == 3) { audChord2.clip = soundDsharp3mf; }
-                    if (bread7 == 4) { audChord2.clip = soundDsharp3p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord2.clip = soundDsharp3f; }
+                    if (dynamicChoice == 2) { audChord2.clip = soundDsharp3ff; }
+                    if (dynamicChoice == 3) { audChord2.clip = soundDsharp3mf; }
+                    if (dynamicChoice == 4) { audChord2.clip = soundDsharp3p; }
                     audChord2RealPitchChooser = 0f + (1f + (audChord2BasicPitchChooser - 1.12246f));
                 }
                 else if (audChord2BasicPitchChooser > 1.33483f && audChord2BasicPitchChooser <= 1.68179f)
                 {
-                    int bread8 = Random.Range(1, 5);
-                    if (bread8 == 1) { audChord2.clip = soundFsharp3f; }
-                    if (bread8 == 2) { audChord2.clip = soundFsharp3ff; }
-                    if (bread8 == 3) { audChord2.clip = soundFsharp3mf; }
-                    if (bread8 == 4) { audChord2.clip = soundFsharp3p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord2.clip = soundFsharp3f; }
+                    if (dynamicChoice == 2) { audChord2.clip = soundFsharp3ff; }
+                    if (dynamicChoice == 3) { audChord2.clip = soundFsharp3mf; }
+                    if (dynamicChoice == 4) { audChord2.clip = soundFsharp3p; }
                     audChord2RealPitchChooser = 0f + (1f + (audChord2BasicPitchChooser - 1.33483f));
                 }
                 else if (audChord2BasicPitchChooser > 1.68179f && audChord2BasicPitchChooser < 2f)
                 {
-                    int bread9 = Random.Range(1, 5);
-                    if (bread9 == 1) { audChord2.clip = soundA3f; }
-                    if (bread9 == 2) { audChord2.clip = soundA3ff; }
-                    if (bread9 == 3) { audChord2.clip = soundA3mf; }
-                    if (bread9 == 4) { audChord2.clip = soundA3p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord2.clip = soundA3f; }
+                    if (dynamicChoice == 2) { audChord2.clip = soundA3ff; }
+                    if (dynamicChoice == 3) { audChord2.clip = soundA3mf; }
+                    if (dynamicChoice == 4) { audChord2.clip = soundA3p; }
                     audChord2RealPitchChooser = 0f + (1f + (audChord2BasicPitchChooser - 1.68179f));
                 }
             }
@@ -683,38 +683,38 @@ public class md_piano_chord : MonoBehaviour
             {
                 if (audChord2BasicPitchChooser >= 1f && audChord2BasicPitchChooser <= 1.12246)
                 {
-                    int bread10 = Random.Range(1, 5);
-                    if (bread10 == 1) { audChord2.clip = soundC4f; }
-                    if (bread10 == 2) { audChord2.clip = soundC4ff; }
-                    if (bread10 == 3) { audChord2.clip = soundC4mf; }
-                    if (bread10 == 4) { audChord2.clip = soundC4p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord2.clip = soundC4f; }
+                    if (dynamicChoice == 2) { audChord2.clip = soundC4ff; }
+                    if (dynamicChoice == 3) { audChord2.clip = soundC4mf; }
+                    if (dynamicChoice == 4) { audChord2.clip = soundC4p; }
                     audChord2RealPitchChooser = 0f + (1f + (audChord2BasicPitchChooser - 1f));
                 }
                 else if (audChord2BasicPitchChooser > 1.12246f && audChord2BasicPitchChooser <= 1.33483f)
                 {
-                    int bread11 = Random.Range(1, 5);
-                    if (bread11 == 1) { audChord2.clip = soundDsharp4f; }
-                    if (bread11 == 2) { audChord2.clip = soundDsharp4ff; }
-                    if (bread11 == 3) { audChord2.clip = soundDsharp4mf; }
-                    if (bread11 == 4) { audChord2.clip = soundDsharp4p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord2.clip = soundDsharp4f; }
+                    if (dynamicChoice == 2) { audChord2.clip = soundDsharp4ff; }
+                    if (dynamicChoice == 3) { audChord2.clip = soundDsharp4mf; }
+                    if (dynamicChoice == 4) { audChord2.clip = soundDsharp4p; }
                     audChord2RealPitchChooser = 0f + (1f + (audChord2BasicPitchChooser - 1.12246f));
                 }
                 else if (audChord2BasicPitchChooser > 1.33483f && audChord2BasicPitchChooser <= 1.68179f)
                 {
-                    int bread12 = Random.Range(1, 5);
-                    if (bread12 == 1) { audChord2.clip = soundFsharp4f; }
-                    if (bread12 == 2) { audChord2.clip = soundFsharp4ff; }
-                    if (bread12 == 3) { audChord2.clip = soundFsharp4mf; }
-                    if (bread12 == 4) { audChord2.clip = soundFsharp4p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord2.clip = soundFsharp4f; }
+                    if (dynamicChoice == 2) { audChord2.clip = soundFsharp4ff; }
+                    if (dynamicChoice == 3) { audChord2.clip = soundFsharp4mf; }
+                    if (dynamicChoice == 4) { audChord2.clip = soundFsharp4p; }
                     audChord2RealPitchChooser = 0f + (1f + (audChord2BasicPitchChooser - 1.33483f));
                 }
                 else if (audChord2BasicPitchChooser > 1.68179f && audChord2BasicPitchChooser < 2f)
                 {
-                    int bread13 = Random.Range(1, 5);
-                    if (bread13 == 1) { audChord2.clip = soundA4f; }
-                    if (bread13 == 2) { audChord2.clip = soundA4ff; }
-                    if (bread13 == 3) { audChord2.clip = soundA4mf; }
-                    if (bread13 == 4) { audChord2.clip = soundA4p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord2.clip = soundA4f; }
+                    if (dynamicChoice == 2) { audChord2.clip = soundA4ff; }
+                    if (dynamicChoice == 3) { audChord2.clip = soundA4mf; }
+                    if (dynamicChoice == 4) { audChord2.clip = soundA4p; }
                     audChord2RealPitchChooser = 0f + (1f + (audChord2BasicPitchChooser - 1.68179f));
                 }
             }
@@ -722,38 +722,38 @@ public class md_piano_chord : MonoBehaviour
             {
                 if (audChord2BasicPitchChooser >= 1f && audChord2BasicPitchChooser <= 1.12246)
                 {
-                    int bread14 = Random.Range(1, 5);
-                    if (bread14 == 1) { audChord2.clip = soundC5f; }
-                    if (bread14 == 2) { audChord2.clip = soundC5ff; }
-                    if (bread14 == 3) { audChord2.clip = soundC5mf; }
-                    if (bread14 == 4) { audChord2.clip = soundC5p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord2.clip = soundC5f; }
+                    if (dynamicChoice == 2) { audChord2.clip = soundC5ff; }
+                    if (dynamicChoice == 3) { audChord2.clip = soundC5mf; }
+                    if (dynamicChoice == 4) { audChord2.clip = soundC5p; }
                     audChord2RealPitchChooser = 0f + (1f + (audChord2BasicPitchChooser - 1f));
                 }
                 else if (audChord2BasicPitchChooser > 1.12246f && audChord2BasicPitchChooser <= 1.33483f)
                 {
-                    int bread15 = Random.Range(1, 5);
-                    if (bread15 == 1) { audChord2.clip = soundDsharp5f; }
-                    if (bread15 == 2) { audChord2.clip = soundDsharp5ff; }
-                    if (bread15 == 3) { audChord2.clip = soundDsharp5mf; }
-                    if (bread15 == 4) { audChord2.clip = soundDsharp5p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord2.clip = soundDsharp5f; }
+                    if (dynamicChoice == 2) { audChord2.clip = soundDsharp5ff; }
+                    if (dynamicChoice == 3) { audChord2.clip = soundDsharp5mf; }
+                    if (dynamicChoice == 4) { audChord2.clip = soundDsharp5p; }
                     audChord2RealPitchChooser = 0f + (1f + (audChord2BasicPitchChooser - 1.12246f));
                 }
                 else if (audChord2BasicPitchChooser > 1.33483f && audChord2BasicPitchChooser <= 1.68179f)
                 {
-                    int bread16 = Random.Range(1, 5);
-                    if (bread16 == 1) { audChord2.clip = soundFsharp5f; }
-                    if (bread16 == 2) { audChord2.clip = soundFsharp5ff; }
-                    if (bread16 == 3) { audChord2.clip = soundFsharp5mf; }
-                    if (bread16 == 4) { audChord2.clip = soundFsharp5p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord2.clip = soundFsharp5f; }
+                    if (dynamicChoice == 2) { audChord2.clip = soundFsharp5ff; }
+                    if (dynamicChoice == 3) { audChord2.clip = soundFsharp5mf; }
+                    if (dynamicChoice == 4) { audChord2.clip = soundFsharp5p; }
                     audChord2RealPitchChooser = 0f + (1f + (audChord2BasicPitchChooser - 1.33483f));
                 }
                 else if (audChord2BasicPitchChooser > 1.68179f && audChord2BasicPitchChooser < 2f)
                 {
-                    int bread17 = Random.Range(1, 5);
-                    if (bread17 == 1) { audChord2.clip = soundB5f; }
-                    if (bread17 == 2) { audChord2.clip = soundB5ff; }
-                    if (bread17 == 3) { audChord2.clip = soundB5mf; }
-                    if (bread17 == 4) { audChord2.clip = soundB5p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord2.clip = soundB5f; }
+                    if (dynamicChoice == 2) { audChord2.clip = soundB5ff; }
+                    if (dynamicChoice == 3) { audChord2.clip = soundB5mf; }
+                    if (dynamicChoice == 4) { audChord2.clip = soundB5p; }
                     audChord2RealPitchChooser = 0f + (1f + (audChord2BasicPitchChooser - 1.68179f));
                 }
             }
@@ -769,38 +769,38 @@ public class md_piano_chord : MonoBehaviour
             {
                 if (audChord3BasicPitchChooser >= 1f && audChord3BasicPitchChooser <= 1.12246)
                 {
-                    int bread = Random.Range(1, 5);
-                    if (bread == 1) { audChord3.clip = soundC1f; }
-                    if (bread == 2) { audChord3.clip = soundC1ff; }
-                    if (bread == 3) { audChord3.clip = soundC1mf; }
-                    if (bread == 4) { audChord3.clip = soundC1p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord3.clip = soundC1f; }
+                    if (dynamicChoice == 2) { audChord3.clip = soundC1ff; }
+                    if (dynamicChoice == 3) { audChord3.clip = soundC1mf; }
+                    if (dynamicChoice == 4) { audChord3.clip = soundC1p; }
                     audChord3RealPitchChooser = 0f + (1f + (audChord3BasicPitchChooser - 1f));
                 }
                 else if (audChord3BasicPitchChooser > 1.12246f && audChord3BasicPitchChooser <= 1.33483f)
                 {
-                    int bored = Random.Range(1, 5);
-                    if (bored == 1) { audChord3.clip = soundDsharp1f; }
-                    if (bored == 2) { audChord3.clip = soundDsharp1ff; }
-                    if (bored == 3) { audChord3.clip = soundDsharp1mf; }
-                    if (bored == 4) { audChord3.clip = soundDsharp1p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord3.clip = soundDsharp1f; }
+                    if (dynamicChoice == 2) { audChord3.clip = soundDsharp1ff; }
+                    if (dynamicChoice == 3) { audChord3.clip = soundDsharp1mf; }
+                    if (dynamicChoice == 4) { audChord3.clip = soundDsharp1p; }
                     audChord3RealPitchChooser = 0f + (1f + (audChord3BasicPitchChooser - 1.12246f));
                 }
                 else if (audChord3BasicPitchChooser > 1.33483f && audChord3BasicPitchChooser <= 1.68179f)
                 {
-                    int bearded = Random.Range(1, 5);
-                    if (bearded == 1) { audChord3.clip = soundFsharp1f; }
-                    if (bearded == 2) { audChord3.clip = soundFsharp1ff; }
-                    if (bearded == 3) { audChord3.clip = soundFsharp1mf; }
-                    if (bearded == 4) { audChord3.clip = soundFsharp1p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord3.clip = soundFsharp1f; }
+                    if (dynamicChoice == 2) { audChord3.clip = soundFsharp1ff; }
+                    if (dynamicChoice == 3) { audChord3.clip = soundFsharp1mf; }
+                    if (dynamicChoice == 4) { audChord3.clip = soundFsharp1p; }
                     audChord3RealPitchChooser = 0f + (1f + (audChord3BasicPitchChooser - 1.33483f));
                 }
                 else if (audChord3BasicPitchChooser > 1.68179f && audChord3BasicPitchChooser < 2f)
                 {
-                    int bread2 = Random.Range(1, 5);
-                    if (bread2 == 1) { audChord3.clip = soundA1f; }
-                    if (bread2 == 2) { audChord3.clip = soundA1ff; }
-                    if (bread2 == 3) { audChord3.clip = soundA1mf; }
-                    if (bread2 == 4) { audChord3.clip = soundA1p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord3.clip = soundA1f; }
+                    if (dynamicChoice == 2) { audChord3.clip = soundA1ff; }
+                    if (dynamicChoice == 3) { audChord3.clip = soundA1mf; }
+                    if (dynamicChoice == 4) { audChord3.clip = soundA1p; }
                     audChord3RealPitchChooser = 0f + (1f + (audChord3BasicPitchChooser - 1.68179f));
                 }
             }
@@ -808,38 +808,38 @@ public class md_piano_chord : MonoBehaviour
             {
                 if (audChord3BasicPitchChooser >= 1f && audChord3BasicPitchChooser <= 1.12246)
                 {
-                    int bread2 = Random.Range(1, 5);
-                    if (bread2 == 1) { audChord3.clip = soundC2f; }
-                    if (bread2 == 2) { audChord3.clip = soundC2ff; }
-                    if (bread2 == 3) { audChord3.clip = soundC2mf; }
-                    if (bread2 == 4) { audChord3.clip = soundC2p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord3.clip = soundC2f; }
+                    if (dynamicChoice == 2) { audChord3.clip = soundC2ff; }
+                    if (dynamicChoice == 3) { audChord3.clip = soundC2mf; }
+                    if (dynamicChoice == 4) { audChord3.clip = soundC2p; }
                     audChord3RealPitchChooser = 0f + (1f + (audChord3BasicPitchChooser - 1f));
                 }
                 else if (audChord3BasicPitchChooser > 1.12246f && audChord3BasicPitchChooser <= 1.33483f)
                 {
-                    int bread3 = Random.Range(1, 5);
-                    if (bread3 == 1) { audChord3.clip = soundDsharp2f; }
-                    if (bread3 == 2) { audChord3.clip = soundDsharp2ff; }
-                    if (bread3 == 3) { audChord3.clip = soundDsharp2mf; }
-                    if (bread3 == 4) { audChord3.clip = soundDsharp2p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord3.clip = soundDsharp2f; }
+                    if (dynamicChoice == 2) { audChord3.clip = soundDsharp2ff; }
+                    if (dynamicChoice == 3) { audChord3.clip = soundDsharp2mf; }
+                    if (dynamicChoice == 4) { audChord3.clip = soundDsharp2p; }
                     audChord3RealPitchChooser = 0f + (1f + (audChord3BasicPitchChooser - 1.12246f));
                 }
                 else if (audChord3BasicPitchChooser > 1.33483f && audChord3BasicPitchChooser <= 1.68179f)
                 {
-                    int bread4 = Random.Range(1, 5);
-                    if (bread4 == 1) { audChord3.clip = soundFsharp2f; }
-                    if (bread4 == 2) { audChord3.clip = soundFsharp2ff; }
-                    if (bread4 == 3) { audChord3.clip = soundFsharp2mf; }
-                    if (bread4 == 4) { audChord3.clip = soundFsharp2p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord3.clip = soundFsharp2f; }
+                    if (dynamicChoice == 2) { audChord3.clip = soundFsharp2ff; }
+                    if (dynamicChoice == 3) { audChord3.clip = soundFsharp2mf; }
+                    if (dynamicChoice == 4) { audChord3.clip = soundFsharp2p; }
                     audChord3RealPitchChooser = 0f + (1f + (audChord3BasicPitchChooser - 1.33483f));
                 }
                 else if (audChord3BasicPitchChooser > 1.68179f && audChord3BasicPitchChooser < 2f)
                 {
-                    int bread5 = Random.Range(1, 5);
-                    if (bread5 == 1) { audChord3.clip = soundA2f; }
-                    if (bread5 == 2) { audChord3.clip = soundA2ff; }
-                    if (bread5 == 3) { audChord3.clip = soundA2mf; }
-                    if (bread5 == 4) { audChord3.clip = soundA2p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord3.clip = soundA2f; }
+                    if (dynamicChoice == 2) { audChord3.clip = soundA2ff; }
+                    if (dynamicChoice == 3) { audChord3.clip = soundA2mf; }
+                    if (dynamicChoice == 4) { audChord3.clip = soundA2p; }
                     audChord3RealPitchChooser = 0f + (1f + (audChord3BasicPitchChooser - 1.68179f));
                 }
             }
@@ -847,38 +847,38 @@ public class md_piano_chord : MonoBehaviour
             {
                 if (audChord3BasicPitchChooser >= 1f && audChord3BasicPitchChooser <= 1.12246)
                 {
-                    int bread6 = Random.Range(1, 5);
-                    if (bread6 == 1) { audChord3.clip = soundC3f; }
-                    if (bread6 == 2) { audChord3.clip = soundC3ff; }
-                    if (bread6 == 3) { audChord3.clip = soundC3mf; }
-                    if (bread6 == 4) { audChord3.clip = soundC3p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord3.clip = soundC3f; }
+                    if (dynamicChoice == 2) { audChord3.clip = soundC3ff; }
+                    if (dynamicChoice == 3) { audChord3.clip = soundC3mf; }
+                    if (dynamicChoice == 4) { audChord3.clip = soundC3p; }
                     audChord3RealPitchChooser = 0f + (1f + (audChord3BasicPitchChooser - 1f));
                 }
                 else if (audChord3BasicPitchChooser > 1.12246f && audChord3BasicPitchChooser <= 1.33483f)
                 {
-                    int bread7 = Random.Range(1, 5);
-                    if (bread7 == 1) { audChord3.clip = soundDsharp3f; }
-                    if (bread7 == 2) { audChord3.clip = soundDsharp3ff; }
-                    if (bread7 == 3) { audChord3.clip = soundDsharp3mf; }
-                    if (bread7 == 4) { audChord3.clip = soundDsharp3p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord3.clip = soundDsharp3f; }
+                    if (dynamicChoice == 2) { audChord3.clip = soundDsharp3ff; }
+                    if (dynamicChoice == 3) { audChord3.clip = soundDsharp3mf; }
+                    if (dynamicChoice == 4) { audChord3.clip = soundDsharp3p; }
                     audChord3RealPitchChooser = 0f + (1f + (audChord3BasicPitchChooser - 1.12246f));
                 }
                 else if (audChord3BasicPitchChooser > 1.33483f && audChord3BasicPitchChooser <= 1.68179f)
                 {
-                    int bread8 = Random.Range(1, 5);
-                    if (bread8 == 1) { audChord3.clip = soundFsharp3f; }
-                    if (bread8 == 2) { audChord3.clip = soundFsharp3ff; }
-                    if (bread8 == 3) { audChord3.clip = soundFsharp3mf; }
-                    if (bread8 == 4) { audChord3.clip = soundFsharp3p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord3.clip = soundFsharp3f; }
+                    if (dynamicChoice == 2) { audChord3.clip = soundFsharp3ff; }
+                    if (dynamicChoice == 3) { audChord3.clip = soundFsharp3mf; }
+                    if (dynamicChoice == 4) { audChord3.clip = soundFsharp3p; }
                     audChord3RealPitchChooser = 0f + (1f + (audChord3BasicPitchChooser - 1.33483f));
                 }
                 else if (audChord3BasicPitchChooser > 1.68179f && audChord3BasicPitchChooser < 2f)
                 {
-                    int bread9 = Random.Range(1, 5);
-                    if (bread9 == 1) { audChord3.clip = soundA3f; }
-                    if (bread9 == 2) { audChord3.clip = soundA3ff; }
-                    if (bread9 == 3) { audChord3.clip = soundA3mf; }
-                    if (bread9 == 4) { audChord3.clip = soundA3p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord3.clip = soundA3f; }
+                    if (dynamicChoice == 2) { audChord3.clip = soundA3ff; }
+                    if (dynamicChoice == 3) { audChord3.clip = soundA3mf; }
+                    if (dynamicChoice == 4) { audChord3.clip = soundA3p; }
                     audChord3RealPitchChooser = 0f + (1f + (audChord3BasicPitchChooser - 1.68179f));
                 }
             }
@@ -886,38 +886,38 @@ public class md_piano_chord : MonoBehaviour
             {
                 if (audChord3BasicPitchChooser >= 1f && audChord3BasicPitchChooser <= 1.12246)
                 {
-                    int bread10 = Random.Range(1, 5);
-                    if (bread10 == 1) { audChord3.clip = soundC4f; }
-                    if (bread10 == 2) { audChord3.clip = soundC4ff; }
-                    if (bread10 == 3) { audChord3.clip = soundC4mf; }
-                    if (bread10 == 4) { audChord3.clip = soundC4p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord3.clip = soundC4f; }
+                    if (dynamicChoice == 2) { audChord3.clip = soundC4ff; }
+                    if (dynamicChoice == 3) { audChord3.clip = soundC4mf; }
+                    if (dynamicChoice == 4) { audChord3.clip = soundC4p; }
                     audChord3RealPitchChooser = 0f + (1f + (audChord3BasicPitchChooser - 1f));
                 }
                 else if (audChord3BasicPitchChooser > 1.12246f && audChord3BasicPitchChooser <= 1.33483f)
                 {
-                    int bread11 = Random.Range(1, 5);
-                    if (bread11 == 1) { audChord3.clip = soundDsharp4f; }
-                    if (bread11 == 2) { audChord3.clip = soundDsharp4ff; }
-                    if (bread11 == 3) { audChord3.clip = soundDsharp4mf; }
-                    if (bread11 == 4) { audChord3.clip = soundDsharp4p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord3.clip = soundDsharp4f; }
+                    if (dynamicChoice == 2) { audChord3.clip = soundDsharp4ff; }
+                    if (dynamicChoice == 3) { audChord3.clip = soundDsharp4mf; }
+                    if (dynamicChoice == 4) { audChord3.clip = soundDsharp4p; }
                     audChord3RealPitchChooser = 0f + (1f + (audChord3BasicPitchChooser - 1.12246f));
                 }
                 else if (audChord3BasicPitchChooser > 1.33483f && audChord3BasicPitchChooser <= 1.68179f)
                 {
-                    int bread12 = Random.Range(1, 5);
-                    if (bread12 == 1) { audChord3.clip = soundFsharp4f; }
-                    if (bread12 == 2) { audChord3.clip = soundFsharp4ff; }
-                    if (bread12 == 3) { audChord3.clip = soundFsharp4mf; }
-                    if (bread12 == 4) { audChord3.clip = soundFsharp4p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord3.clip = soundFsharp4f; }
+                    if (dynamicChoice == 2) { audChord3.clip = soundFsharp4ff; }
+                    if (dynamicChoice == 3) { audChord3.clip = soundFsharp4mf; }
+                    if (dynamicChoice == 4) { audChord3.clip = soundFsharp4p; }
                     audChord3RealPitchChooser = 0f + (1f + (audChord3BasicPitchChooser - 1.33483f));
                 }
                 else if (audChord3BasicPitchChooser > 1.68179f && audChord3BasicPitchChooser < 2f)
                 {
-                    int bread13 = Random.Range(1, 5);
-                    if (bread13 == 1) { audChord3.clip = soundA4f; }
-                    if (bread13 == 2) { audChord3.clip = soundA4ff; }
-                    if (bread13 == 3) { audChord3.clip = soundA4mf; }
-                    if (bread13 == 4) { audChord3.clip = soundA4p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord3.clip = soundA4f; }
+                    if (dynamicChoice == 2) { audChord3.clip = soundA4ff; }
+                    if (dynamicChoice == 3) { audChord3.clip = soundA4mf; }
+                    if (dynamicChoice == 4) { audChord3.clip = soundA4p; }
                     audChord3RealPitchChooser = 0f + (1f + (audChord3BasicPitchChooser - 1.68179f));
                 }
             }
@@ -925,38 +925,38 @@ public class md_piano_chord : MonoBehaviour
             {
                 if (audChord3BasicPitchChooser >= 1f && audChord3BasicPitchChooser <= 1.12246)
                 {
-                    int bread14 = Random.Range(1, 5);
-                    if (bread14 == 1) { audChord3.clip = soundC5f; }
-                    if (bread14 == 2) { audChord3.clip = soundC5ff; }
-                    if (bread14 == 3) { audChord3.clip = soundC5mf; }
-                    if (bread14 == 4) { audChord3.clip = soundC5p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord3.clip = soundC5f; }
+                    if (dynamicChoice == 2) { audChord3.clip = soundC5ff; }
+                    if (dynamicChoice == 3) { audChord3.clip = soundC5mf; }
+                    if (dynamicChoice == 4) { audChord3.clip = soundC5p; }
                     audChord3RealPitchChooser = 0f + (1f + (audChord3BasicPitchChooser - 1f));
                 }
                 else if (audChord3BasicPitchChooser > 1.12246f && audChord3BasicPitchChooser <= 1.33483f)
                 {
-                    int bread15 = Random.Range(1, 5);
-                    if (bread15 == 1) { audChord3.clip = soundDsharp5f; }
-                    if (bread15 == 2) { audChord3.clip = soundDsharp5ff; }
-                    if (bread15 == 3) { audChord3.clip = soundDsharp5mf; }
-                    if (bread15 == 4) { audChord3.clip = soundDsharp5p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord3.clip = soundDsharp5f; }
+                    if (dynamicChoice == 2) { audChord3.clip = soundDsharp5ff; }
+                    if (dynamicChoice == 3) { audChord3.clip = soundDsharp5mf; }
+                    if (dynamicChoice == 4) { audChord3.clip = soundDsharp5p; }
                     audChord3RealPitchChooser = 0f + (1f + (audChord3BasicPitchChooser - 1.12246f));
                 }
                 else if (audChord3BasicPitchChooser > 1.33483f && audChord3BasicPitchChooser <= 1.68179f)
                 {
-                    int bread16 = Random.Range(1, 5);
-                    if (bread16 == 1) { audChord3.clip = soundFsharp5f; }
-                    if (bread16 == 2) { audChord3.clip = soundFsharp5ff; }
-                    if (bread16 == 3) { audChord3.clip = soundFsharp5mf; }
-                    if (bread16 == 4) { audChord3.clip = soundFsharp5p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord3.clip = soundFsharp5f; }
+                    if (dynamicChoice == 2) { audChord3.clip = soundFsharp5ff; }
+                    if (dynamicChoice == 3) { audChord3.clip = soundFsharp5mf; }
+                    if (dynamicChoice == 4) { audChord3.clip = soundFsharp5p; }
                     audChord3RealPitchChooser = 0f + (1f + (audChord3BasicPitchChooser - 1.33483f));
                 }
                 else if (audChord3BasicPitchChooser > 1.68179f && audChord3BasicPitchChooser < 2f)
                 {
-                    int bread17 = Random.Range(1, 5);
-                    if (bread17 == 1) { audChord3.clip = soundB5f; }
-                    if (bread17 == 2) { audChord3.clip = soundB5ff; }
-                    if (bread17 == 3) { audChord3.clip = soundB5mf; }
-                    if (bread17 == 4) { audChord3.clip = soundB5p; }
+                    int dynamicChoice = Random.Range(1, 5);
+                    if (dynamicChoice == 1) { audChord3.clip = soundB5f; }
+                    if (dynamicChoice == 2) { audChord3.clip = soundB5ff; }
+                    if (dynamicChoice == 3) { audChord3.clip = soundB5mf; }
+                    if (dynamicChoice == 4) { audChord3.clip = soundB5p; }
                     audChord3RealPitchChooser = 0f + (1f + (audChord3BasicPitchChooser - 1.68179f));
                 }
             }
@@ -974,9 +974,5 @@ public class md_piano_chord : MonoBehaviour
             playFund = true;
         }
 
-    }
-
-    public md_piano_chord()
-    {
     }
 }
