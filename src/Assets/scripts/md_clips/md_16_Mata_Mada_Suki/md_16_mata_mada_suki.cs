@@ -140,24 +140,24 @@ public class md_16_mata_mada_suki : MonoBehaviour
 		this.clipBank[9] = (Resources.Load("Sounds/mata_mada_suki_8bars_10") as AudioClip);
 		for (int i = 0; i < 2; i++)
 		{
-			GameObject gameObject = new GameObject("ClipPlayer" + i);
-			gameObject.transform.parent = base.gameObject.transform;
-			this.audioSources[i] = gameObject.AddComponent<AudioSource>();
+			GameObject temp = new GameObject("ClipPlayer" + i);
+			temp.transform.parent = base.gameObject.transform;
+			this.audioSources[i] = temp.AddComponent<AudioSource>();
 			if (i == 0)
 			{
-				this.dubber0 = gameObject.AddComponent<AudioEchoFilter>();
-				this.hpf0 = gameObject.AddComponent<AudioHighPassFilter>();
-				this.lpf0 = gameObject.AddComponent<AudioLowPassFilter>();
-				this.distortion0 = gameObject.AddComponent<AudioDistortionFilter>();
-				this.chorus0 = gameObject.AddComponent<AudioChorusFilter>();
+				this.dubber0 = temp.AddComponent<AudioEchoFilter>();
+				this.hpf0 = temp.AddComponent<AudioHighPassFilter>();
+				this.lpf0 = temp.AddComponent<AudioLowPassFilter>();
+				this.distortion0 = temp.AddComponent<AudioDistortionFilter>();
+				this.chorus0 = temp.AddComponent<AudioChorusFilter>();
 			}
 			else if (i == 1)
 			{
-				this.dubber1 = gameObject.AddComponent<AudioEchoFilter>();
-				this.hpf1 = gameObject.AddComponent<AudioHighPassFilter>();
-				this.lpf1 = gameObject.AddComponent<AudioLowPassFilter>();
-				this.distortion1 = gameObject.AddComponent<AudioDistortionFilter>();
-				this.chorus1 = gameObject.AddComponent<AudioChorusFilter>();
+				this.dubber1 = temp.AddComponent<AudioEchoFilter>();
+				this.hpf1 = temp.AddComponent<AudioHighPassFilter>();
+				this.lpf1 = temp.AddComponent<AudioLowPassFilter>();
+				this.distortion1 = temp.AddComponent<AudioDistortionFilter>();
+				this.chorus1 = temp.AddComponent<AudioChorusFilter>();
 			}
 		}
 		this.nextEventTime = AudioSettings.dspTime + 2.0;
@@ -187,7 +187,7 @@ public class md_16_mata_mada_suki : MonoBehaviour
 		}
 		if (!this.haveSaidEnd)
 		{
-			int num = UnityEngine.Random.Range(0, this.upperChanceLimit);
+			int playChanceTester = UnityEngine.Random.Range(0, this.upperChanceLimit);
 			if (base.name == "sound1")
 			{
 				if (!this.running)
@@ -208,34 +208,34 @@ public class md_16_mata_mada_suki : MonoBehaviour
 					this.delayArray[this.flip].decayRatio = UnityEngine.Random.Range(0.7f, 0.99f);
 					this.delayArray[this.flip].dryMix = 1f;
 					this.delayArray[this.flip].wetMix = UnityEngine.Random.Range(0.1f, 0.25f);
-					int num2 = UnityEngine.Random.Range(0, 4);
-					if (num2 == 0)
+					int filterSelector = UnityEngine.Random.Range(0, 4);
+					if (filterSelector == 0)
 					{
 						this.hpfArray[this.flip].enabled = false;
 						this.lpfArray[this.flip].enabled = true;
 						this.chorus.enabled = false;
 					}
-					else if (num2 == 1)
+					else if (filterSelector == 1)
 					{
 						this.hpfArray[this.flip].enabled = true;
 						this.lpfArray[this.flip].enabled = false;
 						this.chorus.enabled = true;
 					}
-					else if (num2 == 2)
+					else if (filterSelector == 2)
 					{
 						this.hpfArray[this.flip].enabled = true;
 						this.lpfArray[this.flip].enabled = true;
 						this.chorus.enabled = true;
 					}
-					else if (num2 == 3)
+					else if (filterSelector == 3)
 					{
 						this.hpfArray[this.flip].enabled = false;
 						this.lpfArray[this.flip].enabled = false;
 						this.chorus.enabled = false;
 					}
-					this.hpfArray[this.flip].cutoffFrequency = (float)UnityEngine.Random.Range(50, 5000);
+					this.hpfArray[this.flip].cutoffFrequency = UnityEngine.Random.Range(50, 5000);
 					this.hpfArray[this.flip].highpassResonanceQ = UnityEngine.Random.Range(1f, 3.5f);
-					this.lpfArray[this.flip].cutoffFrequency = (float)UnityEngine.Random.Range(50, 5000);
+					this.lpfArray[this.flip].cutoffFrequency = UnityEngine.Random.Range(50, 5000);
 					this.lpfArray[this.flip].lowpassResonanceQ = UnityEngine.Random.Range(1f, 3.5f);
 					this.distortionArray[this.flip].distortionLevel = UnityEngine.Random.Range(0f, 0.5f);
 					this.chorusArray[this.flip].delay = UnityEngine.Random.Range(0.1f, 100f);
@@ -250,21 +250,21 @@ public class md_16_mata_mada_suki : MonoBehaviour
 					{
 						this.audioSources[this.flip].volume = UnityEngine.Random.Range(this.volumeMin, this.volumeMax * 0.5f);
 					}
-					this.nextEventTime += (double)(60f / this.bpm * (float)this.numBeatsPerSegment);
+					this.nextEventTime += 60f / this.bpm * this.numBeatsPerSegment;
 					this.flip = 1 - this.flip;
 					return;
 				}
 			}
-			else if (!this.aud.isPlaying && !this.audMute && num < this.playChance)
+			else if (!this.aud.isPlaying && !this.audMute && playChanceTester < this.playChance)
 			{
 				this.hpf.enabled = false;
 				this.lpf.enabled = false;
-				int num3 = UnityEngine.Random.Range(0, 5);
-				if (num3 == 3)
+				int filterSelector = UnityEngine.Random.Range(0, 5);
+				if (filterSelector == 3)
 				{
 					this.hpf.enabled = true;
 				}
-				if (num3 == 4)
+				if (filterSelector == 4)
 				{
 					this.lpf.enabled = true;
 				}
@@ -279,9 +279,9 @@ public class md_16_mata_mada_suki : MonoBehaviour
 				this.dubber.decayRatio = UnityEngine.Random.Range(0.7f, 0.99f);
 				this.dubber.dryMix = 1f;
 				this.dubber.wetMix = UnityEngine.Random.Range(0.1f, 0.75f);
-				this.hpf.cutoffFrequency = (float)UnityEngine.Random.Range(50, 5000);
+				this.hpf.cutoffFrequency = UnityEngine.Random.Range(50, 5000);
 				this.hpf.highpassResonanceQ = UnityEngine.Random.Range(1f, 3.5f);
-				this.lpf.cutoffFrequency = (float)UnityEngine.Random.Range(50, 5000);
+				this.lpf.cutoffFrequency = UnityEngine.Random.Range(50, 5000);
 				this.lpf.lowpassResonanceQ = UnityEngine.Random.Range(1f, 3.5f);
 				this.distortion.distortionLevel = UnityEngine.Random.Range(0f, 0.5f);
 				this.chorus.delay = UnityEngine.Random.Range(0.1f, 100f);
