@@ -212,8 +212,8 @@ void Start()
 
     CurrentStep = 1;
 
-    float div = (float)Base / 4f;       // Ticks per beat
-    float sec = 60.0f / (float)BPM;     // Length of one beat
+    float div = Base / 4f;       // Ticks per beat
+    float sec = 60.0f / BPM;     // Length of one beat
 
     interval = sec / div;      // Determine the tick interval
    
@@ -299,8 +299,8 @@ void Start()
         	startTime = UnityEngine.Random.Range(1,clipLength);
         	playTime = UnityEngine.Random.Range(4410, clipLength-startTime);
             pitchChoice = UnityEngine.Random.Range(pitchMin,pitchMax);
-            aud.pitch = (float)pitchChoice;
-            aud.volume = (float)0.05f;
+            aud.pitch = pitchChoice;
+            aud.volume = 0.05f;
             aud.timeSamples = startTime;
             aud.Play();
         }
@@ -334,13 +334,13 @@ void Start()
 			else if (name == "Grain_b7") {
 				playTime = quantizedLengths [UnityEngine.Random.Range (0, 5)];
 			}
-            dubber.delay = (float)UnityEngine.Random.Range (50,1000);
+            dubber.delay = UnityEngine.Random.Range (50,1000);
             dubber.decayRatio = UnityEngine.Random.Range (0.7f, 0.99f);
             dubber.dryMix = UnityEngine.Random.Range (0.25f, 1f);
             dubber.wetMix = UnityEngine.Random.Range (0.25f, 1f);
-            hpf.cutoffFrequency = (float)UnityEngine.Random.Range (750, 5000);
+            hpf.cutoffFrequency = UnityEngine.Random.Range (750, 5000);
             hpf.highpassResonanceQ = UnityEngine.Random.Range (1f, 10f);
-            lpf.cutoffFrequency = (float)UnityEngine.Random.Range (50, 250);
+            lpf.cutoffFrequency = UnityEngine.Random.Range (50, 250);
             lpf.lowpassResonanceQ = UnityEngine.Random.Range (1f, 3.5f);
                 
             //repeat mode
@@ -392,7 +392,7 @@ void Start()
             //volume randomizer
             thisVolume = UnityEngine.Random.Range(volumeMin, volumeMax);
             if (fadeSound == true) {
-                aud.volume = (float)0.0f;
+                aud.volume = 0.0f;
             } else {
                 aud.volume = thisVolume;
             }

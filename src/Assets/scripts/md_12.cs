@@ -206,8 +206,8 @@ public class md_12 : MonoBehaviour
 
         CurrentStep = 1;
 
-        float div = (float)Base / 4f;       // Ticks per beat
-        float sec = 60.0f / (float)BPM;     // Length of one beat
+        float div = Base / 4f;       // Ticks per beat
+        float sec = 60.0f / BPM;     // Length of one beat
 
         interval = sec / div;      // Determine the tick interval
 

@@ -307,13 +307,13 @@ public class md_17_polys : MonoBehaviour {
                     chorusArray[flip].enabled = false;
                 }
 
-                hpfArray[flip].cutoffFrequency = (float)UnityEngine.Random.Range(50, 5000);
+                hpfArray[flip].cutoffFrequency = UnityEngine.Random.Range(50, 5000);
 
                 // the startf eqcy has to come that low because a lot of it happens below any perceptible 
                 // eqcy but still has an impact on volume
 
                 hpfArray[flip].highpassResonanceQ = UnityEngine.Random.Range(1.0f, 3.5f);
-                lpfArray[flip].cutoffFrequency = (float)UnityEngine.Random.Range(50, 5000);
+                lpfArray[flip].cutoffFrequency = UnityEngine.Random.Range(50, 5000);
                 lpfArray[flip].lowpassResonanceQ = UnityEngine.Random.Range(1.0f, 3.5f);
                 distortionArray[flip].distortionLevel = UnityEngine.Random.Range(0.0f, 0.5f);
                 chorusArray[flip].delay = UnityEngine.Random.Range(0.1f, 100.0f);
@@ -358,9 +358,9 @@ public class md_17_polys : MonoBehaviour {
                     dubber.decayRatio = UnityEngine.Random.Range(0.7f, 0.99f);
                     dubber.dryMix = 1f;
                     dubber.wetMix = UnityEngine.Random.Range(0.1f, 0.75f);
-                    hpf.cutoffFrequency = (float)UnityEngine.Random.Range(50, 5000);
+                    hpf.cutoffFrequency = UnityEngine.Random.Range(50, 5000);
                     hpf.highpassResonanceQ = UnityEngine.Random.Range(1.0f, 3.5f);
-                    lpf.cutoffFrequency = (float)UnityEngine.Random.Range(50, 5000);
+                    lpf.cutoffFrequency = UnityEngine.Random.Range(50, 5000);
                     lpf.lowpassResonanceQ = UnityEngine.Random.Range(1.0f, 3.5f);
                     distortion.distortionLevel = UnityEngine.Random.Range(0.0f, 0.5f);
                     chorus.delay = UnityEngine.Random.Range(0.1f, 100.0f);

@@ -237,7 +237,7 @@ public class md_shimbashi_narangba : MonoBehaviour {
 			playTimeQuarter = playTime / 4;
 			playTimeThreeQuarters = (playTime*3) / 4;
 			
-			playTimeAsFloat = (float)playTime / (float)aud.clip.frequency;
+			playTimeAsFloat = (float)playTime / aud.clip.frequency;
 			playTimeAsFloatQuarter = playTimeAsFloat * 0.25f; 
 			
 			
