@@ -193,8 +193,8 @@ public class md_15_welviza808s : MonoBehaviour
 		StopCoroutine("DoTick");
 		CurrentStep = 1;
 		var spb = Base / 4f;
-		var secPerTick = (60f / BPM);
-		interval = secPerTick / spb;
+		var secPerBeat = (60f / BPM);
+		interval = secPerBeat / spb;
 		nextTime = Time.time;
 
 		StartCoroutine("DoTick");
