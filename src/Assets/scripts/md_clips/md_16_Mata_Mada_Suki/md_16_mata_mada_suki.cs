@@ -5,14 +5,14 @@ public class md_16_mata_mada_suki : MonoBehaviour
 {
 	private void Start()
 	{
-		base.InvokeRepeating("tickTock", 1f, 1f);
+		InvokeRepeating("tickTock", 1f, 1f);
 		this.endTime = UnityEngine.Random.Range(480, 540);
-		this.aud = base.gameObject.AddComponent<AudioSource>();
-		this.dubber = base.gameObject.AddComponent<AudioEchoFilter>();
-		this.hpf = base.gameObject.AddComponent<AudioHighPassFilter>();
-		this.lpf = base.gameObject.AddComponent<AudioLowPassFilter>();
-		this.distortion = base.gameObject.AddComponent<AudioDistortionFilter>();
-		this.chorus = base.gameObject.AddComponent<AudioChorusFilter>();
+		this.aud = gameObject.AddComponent<AudioSource>();
+		this.dubber = gameObject.AddComponent<AudioEchoFilter>();
+		this.hpf = gameObject.AddComponent<AudioHighPassFilter>();
+		this.lpf = gameObject.AddComponent<AudioLowPassFilter>();
+		this.distortion = gameObject.AddComponent<AudioDistortionFilter>();
+		this.chorus = gameObject.AddComponent<AudioChorusFilter>();
 		this.sound2 = (Resources.Load("Sounds/mata_mada_suki_2bars_kick") as AudioClip);
 		this.sound3 = (Resources.Load("Sounds/mata_mada_suki_2bars_rim&snare") as AudioClip);
 		this.sound4 = (Resources.Load("Sounds/mata_mada_suki_2bars_hihat") as AudioClip);
@@ -23,43 +23,43 @@ public class md_16_mata_mada_suki : MonoBehaviour
 		this.sound9 = (Resources.Load("Sounds/mata_mada_suki_melody1") as AudioClip);
 		this.sound10 = (Resources.Load("Sounds/mata_mada_suki_melody2") as AudioClip);
 		this.sound11 = (Resources.Load("Sounds/mata_mada_suki_melody3") as AudioClip);
-		if (base.name == "sound2")
+		if (name == "sound2")
 		{
 			this.aud.clip = this.sound2;
 		}
-		if (base.name == "sound3")
+		if (name == "sound3")
 		{
 			this.aud.clip = this.sound3;
 		}
-		if (base.name == "sound4")
+		if (name == "sound4")
 		{
 			this.aud.clip = this.sound4;
 		}
-		if (base.name == "sound5")
+		if (name == "sound5")
 		{
 			this.aud.clip = this.sound5;
 		}
-		if (base.name == "sound6")
+		if (name == "sound6")
 		{
 			this.aud.clip = this.sound6;
 		}
-		if (base.name == "sound7")
+		if (name == "sound7")
 		{
 			this.aud.clip = this.sound7;
 		}
-		if (base.name == "sound8")
+		if (name == "sound8")
 		{
 			this.aud.clip = this.sound8;
 		}
-		if (base.name == "sound9")
+		if (name == "sound9")
 		{
 			this.aud.clip = this.sound9;
 		}
-		if (base.name == "sound10")
+		if (name == "sound10")
 		{
 			this.aud.clip = this.sound10;
 		}
-		if (base.name == "sound11")
+		if (name == "sound11")
 		{
 			this.aud.clip = this.sound11;
 		}
@@ -141,7 +141,7 @@ public class md_16_mata_mada_suki : MonoBehaviour
 		for (int i = 0; i < 2; i++)
 		{
 			GameObject temp = new GameObject("ClipPlayer" + i);
-			temp.transform.parent = base.gameObject.transform;
+			temp.transform.parent = gameObject.transform;
 			this.audioSources[i] = temp.AddComponent<AudioSource>();
 			if (i == 0)
 			{
@@ -188,7 +188,7 @@ public class md_16_mata_mada_suki : MonoBehaviour
 		if (!this.haveSaidEnd)
 		{
 			int playChanceTester = UnityEngine.Random.Range(0, this.upperChanceLimit);
-			if (base.name == "sound1")
+			if (name == "sound1")
 			{
 				if (!this.running)
 				{
@@ -201,7 +201,7 @@ public class md_16_mata_mada_suki : MonoBehaviour
 					this.audioSources[this.flip].clip = this.clips[this.flip];
 					UnityEngine.Random.Range(0, 2);
 					this.audioSources[this.flip].PlayScheduled(this.nextEventTime);
-					UnityEngine.Debug.Log(base.name + " playing " + this.audioSources[this.flip].clip + " next go round");
+					UnityEngine.Debug.Log(name + " playing " + this.audioSources[this.flip].clip + " next go round");
 					this.audioSources[this.flip].pitch = 1f;
 					this.audioSources[this.flip].reverbZoneMix = UnityEngine.Random.Range(0f, 1f);
 					this.delayArray[this.flip].delay = this.quantizedDelays[UnityEngine.Random.Range(0, 11)];
@@ -268,7 +268,7 @@ public class md_16_mata_mada_suki : MonoBehaviour
 				{
 					this.lpf.enabled = true;
 				}
-				if (base.name == "sound2" || base.name == "sound8")
+				if (name == "sound2" || name == "sound8")
 				{
 					this.hpf.enabled = false;
 					this.lpf.enabled = false;
@@ -292,7 +292,7 @@ public class md_16_mata_mada_suki : MonoBehaviour
 				this.chorus.wetMix2 = UnityEngine.Random.Range(0f, 0.5f);
 				this.chorus.wetMix3 = UnityEngine.Random.Range(0f, 0.3f);
 				this.aud.pitch = this.quantizedPitches1[UnityEngine.Random.Range(0, this.quantizedPitches.Length)];
-				if (base.name == "sound2" || base.name == "sound8")
+				if (name == "sound2" || name == "sound8")
 				{
 					this.aud.pitch = this.quantizedPitches1[UnityEngine.Random.Range(2, 21)];
 				}
@@ -300,31 +300,31 @@ public class md_16_mata_mada_suki : MonoBehaviour
 				{
 					this.aud.pitch = 1f;
 				}
-				if (base.name == "sound2" || base.name == "sound3" || base.name == "sound4" || base.name == "sound5")
+				if (name == "sound2" || name == "sound3" || name == "sound4" || name == "sound5")
 				{
 					this.playTime = this.quantizedLengths[UnityEngine.Random.Range(0, 9)];
 				}
-				if (base.name == "sound6" || base.name == "sound7" || base.name == "sound8")
+				if (name == "sound6" || name == "sound7" || name == "sound8")
 				{
 					this.playTime = this.quantizedLengths[UnityEngine.Random.Range(7, this.quantizedLengths.Length)];
 				}
-				if (base.name == "sound9" || base.name == "sound10" || base.name == "sound11")
+				if (name == "sound9" || name == "sound10" || name == "sound11")
 				{
 					this.playTime = this.quantizedLengths[UnityEngine.Random.Range(0, 8)];
 				}
 				this.startTime = 1;
 				this.aud.timeSamples = this.startTime;
 				this.aud.reverbZoneMix = UnityEngine.Random.Range(0f, 1f);
-				if (base.name == "sound8")
+				if (name == "sound8")
 				{
 					this.aud.reverbZoneMix = 0f;
 				}
 				this.thisVolume = UnityEngine.Random.Range(this.volumeMin, this.volumeMax);
-				if (base.name == "sound6" || this.distortion.distortionLevel > 0.2f || this.aud.pitch > 2f)
+				if (name == "sound6" || this.distortion.distortionLevel > 0.2f || this.aud.pitch > 2f)
 				{
 					this.thisVolume = UnityEngine.Random.Range(this.volumeMin, this.volumeMax * 0.5f);
 				}
-				if (base.name == "sound2")
+				if (name == "sound2")
 				{
 					this.thisVolume = UnityEngine.Random.Range(this.volumeMax * 0.75f, this.volumeMax);
 				}

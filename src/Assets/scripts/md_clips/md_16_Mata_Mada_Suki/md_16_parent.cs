@@ -4,6 +4,6 @@ public class md_16_parent : MonoBehaviour
 {
 	public void broadcastChangeIntro()
 	{
-		base.gameObject.BroadcastMessage("changeIntro", false);
+		gameObject.BroadcastMessage("changeIntro", false);
 	}
 }
