@@ -13,16 +13,16 @@ public class md_16_mata_mada_suki : MonoBehaviour
 		this.lpf = gameObject.AddComponent<AudioLowPassFilter>();
 		this.distortion = gameObject.AddComponent<AudioDistortionFilter>();
 		this.chorus = gameObject.AddComponent<AudioChorusFilter>();
-		this.sound2 = (Resources.Load("Sounds/mata_mada_suki_2bars_kick") as AudioClip);
-		this.sound3 = (Resources.Load("Sounds/mata_mada_suki_2bars_rim&snare") as AudioClip);
-		this.sound4 = (Resources.Load("Sounds/mata_mada_suki_2bars_hihat") as AudioClip);
-		this.sound5 = (Resources.Load("Sounds/mata_mada_suki_2bars_crash") as AudioClip);
-		this.sound6 = (Resources.Load("Sounds/mata_mada_suki_8bars_hihat") as AudioClip);
-		this.sound7 = (Resources.Load("Sounds/mata_mada_suki_8bars_rim&snare") as AudioClip);
-		this.sound8 = (Resources.Load("Sounds/mata_mada_suki_8bars_bass") as AudioClip);
-		this.sound9 = (Resources.Load("Sounds/mata_mada_suki_melody1") as AudioClip);
-		this.sound10 = (Resources.Load("Sounds/mata_mada_suki_melody2") as AudioClip);
-		this.sound11 = (Resources.Load("Sounds/mata_mada_suki_melody3") as AudioClip);
+		this.sound2 = Resources.Load("Sounds/mata_mada_suki_2bars_kick") as AudioClip;
+		this.sound3 = Resources.Load("Sounds/mata_mada_suki_2bars_rim&snare") as AudioClip;
+		this.sound4 = Resources.Load("Sounds/mata_mada_suki_2bars_hihat") as AudioClip;
+		this.sound5 = Resources.Load("Sounds/mata_mada_suki_2bars_crash") as AudioClip;
+		this.sound6 = Resources.Load("Sounds/mata_mada_suki_8bars_hihat") as AudioClip;
+		this.sound7 = Resources.Load("Sounds/mata_mada_suki_8bars_rim&snare") as AudioClip;
+		this.sound8 = Resources.Load("Sounds/mata_mada_suki_8bars_bass") as AudioClip;
+		this.sound9 = Resources.Load("Sounds/mata_mada_suki_melody1") as AudioClip;
+		this.sound10 = Resources.Load("Sounds/mata_mada_suki_melody2") as AudioClip;
+		this.sound11 = Resources.Load("Sounds/mata_mada_suki_melody3") as AudioClip;
 		if (name == "sound2")
 		{
 			this.aud.clip = this.sound2;
@@ -128,16 +128,16 @@ public class md_16_mata_mada_suki : MonoBehaviour
 		this.quantizedLengths[12] = (int)Mathf.Floor(747105.9f);
 		this.quantizedLengths[13] = (int)Mathf.Floor(871623.56f);
 		this.quantizedLengths[14] = (int)Mathf.Floor(996141.2f);
-		this.clipBank[0] = (Resources.Load("Sounds/mata_mada_suki_8bars_1") as AudioClip);
-		this.clipBank[1] = (Resources.Load("Sounds/mata_mada_suki_8bars_2") as AudioClip);
-		this.clipBank[2] = (Resources.Load("Sounds/mata_mada_suki_8bars_3") as AudioClip);
-		this.clipBank[3] = (Resources.Load("Sounds/mata_mada_suki_8bars_4") as AudioClip);
-		this.clipBank[4] = (Resources.Load("Sounds/mata_mada_suki_8bars_5") as AudioClip);
-		this.clipBank[5] = (Resources.Load("Sounds/mata_mada_suki_8bars_6") as AudioClip);
-		this.clipBank[6] = (Resources.Load("Sounds/mata_mada_suki_8bars_7") as AudioClip);
-		this.clipBank[7] = (Resources.Load("Sounds/mata_mada_suki_8bars_8") as AudioClip);
-		this.clipBank[8] = (Resources.Load("Sounds/mata_mada_suki_8bars_9") as AudioClip);
-		this.clipBank[9] = (Resources.Load("Sounds/mata_mada_suki_8bars_10") as AudioClip);
+		this.clipBank[0] = Resources.Load("Sounds/mata_mada_suki_8bars_1") as AudioClip;
+		this.clipBank[1] = Resources.Load("Sounds/mata_mada_suki_8bars_2") as AudioClip;
+		this.clipBank[2] = Resources.Load("Sounds/mata_mada_suki_8bars_3") as AudioClip;
+		this.clipBank[3] = Resources.Load("Sounds/mata_mada_suki_8bars_4") as AudioClip;
+		this.clipBank[4] = Resources.Load("Sounds/mata_mada_suki_8bars_5") as AudioClip;
+		this.clipBank[5] = Resources.Load("Sounds/mata_mada_suki_8bars_6") as AudioClip;
+		this.clipBank[6] = Resources.Load("Sounds/mata_mada_suki_8bars_7") as AudioClip;
+		this.clipBank[7] = Resources.Load("Sounds/mata_mada_suki_8bars_8") as AudioClip;
+		this.clipBank[8] = Resources.Load("Sounds/mata_mada_suki_8bars_9") as AudioClip;
+		this.clipBank[9] = Resources.Load("Sounds/mata_mada_suki_8bars_10") as AudioClip;
 		for (int i = 0; i < 2; i++)
 		{
 			GameObject temp = new GameObject("ClipPlayer" + i);
