@@ -22,6 +22,28 @@ public class AmbientTests
         Assert.Equal(chord, layer.Select(clip => sounds.Single(s => s.time == time && s.clip == clip).pitch));
         time = sounds.First(s => s.clip == "evteno-pads-22-sine-super-long-attack").time;
         Assert.Equal(3, sounds.Count(s => s.time == time && s.clip == "evteno-pads-22-sine-super-long-attack"));
+        foreach (string upper in lines.Where(l => l.StartsWith("6: ")))   // the upper layer keeps to its range, from pitch 2 up
+            Assert.All(upper.Split(", "), p => Assert.True(float.Parse(p.Split(": ")[1], CultureInfo.InvariantCulture) >= 2));
+    }
+
+    [Fact]
+    public void PadsPanTheFrogsAnewInEachFrameTheyPlay()
+    {
+        Engine.Reset();
+        UnityEngine.Random.InitState(1);
+        md_13_pads pads = new GameObject("md_13_pads").AddComponent<md_13_pads>();
+        List<float> pans = new List<float>();
+        Scene.Capture(() =>
+        {
+            for (int frame = 0; frame < 60 * 60; frame++)
+            {
+                Engine.Run(1 / 60f);
+                if (pads.aud9.isPlaying) pans.Add(pads.aud9.panStereo);
+            }
+        });
+
+        Assert.NotEmpty(pans);
+        Assert.Equal(pans.Count, pans.Distinct().Count());
     }
 
     [Fact]
@@ -84,6 +106,8 @@ public class AmbientTests
             int n = line[3] - '0';
             float value = float.Parse(line.Split(' ')[1].TrimEnd(','), CultureInfo.InvariantCulture);
             Assert.InRange(Math.Abs(value - pitch[partner[n]]) / oneHertz, 6.99, 13.01);
+            double hertz = double.Parse(line.Split(' ')[4].TrimEnd(',').TrimEnd('h', 'z'), CultureInfo.InvariantCulture);
+            Assert.Equal(Math.Sign(value - 1), Math.Sign(hertz - 277.18));   // below the base below pitch 1
             pitch[n] = value;
         }
         Assert.Equal(lines.Count(l => l.Contains(".pitch: ")), Scene.Sounds(lines).Count);

@@ -23,10 +23,10 @@ public class AmenTests
         for (int i = 1; i < outOfSpace.Count; i++)   // back to back
             Assert.Equal(outOfSpace[i - 1].time + 1 / outOfSpace[i - 1].pitch, outOfSpace[i].time, 0.02);
         Assert.Equal(Enumerable.Range(1, 79).Select(k => k * 10 + " seconds."), lines.Where(l => l.EndsWith(" seconds.")));
-        var ending = sounds.Where(s => s.time > 725).ToList();
-        Assert.All(ending, s => Assert.Equal(("sound25", "md_amen_chord1_reverb_stretched", 1f, 1), (s.source, s.clip, s.pitch, s.from)));
-        for (int i = 1; i < ending.Count; i++)   // the chord played through, then again
-            Assert.Equal(ending[i - 1].time + 1, ending[i].time, 0.02);
+        var final = sounds[^1];   // the chord played once, and nothing after it
+        Assert.Equal(("sound25", "md_amen_chord1_reverb_stretched", 1f, 1), (final.source, final.clip, final.pitch, final.from));
+        Assert.InRange(final.time, 720, 780);
+        Assert.DoesNotContain(sounds, s => s.time > 725 && s != final);
     }
 
     [Fact]
@@ -41,6 +41,6 @@ public class AmenTests
         Assert.Equal(25, lines.Count(l => l == "Ending Now - stop all sounds, mute all sounds, play final chord"));
         var chord = sounds.Where(s => s.time >= 30).ToList();
         Assert.All(chord, s => Assert.Equal(("sound25", 1f, 1), (s.source, s.pitch, s.from)));
-        Assert.Equal(new[] { 30, 31, 32, 33, 34, 35, 36, 37, 38, 39 }, chord.Select(s => (int)s.time));   // each played to its end
+        Assert.Equal(new[] { 30 }, chord.Select(s => (int)s.time));   // played once
     }
 }

@@ -1,4 +1,8 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using UnityEngine;
 using Xunit;
 
 // The granular pieces: each named object plays grains or whole takes of its own clip at random.
@@ -47,6 +51,7 @@ public class GrainTests
 
         var loop = sounds.Where(s => s.source == "Grain_b1").ToList();
         Assert.All(loop, s => Assert.Equal(("alice12", 1), (s.clip, s.from)));
+        Assert.All(loop, s => Assert.Contains(s.pitch, new[] { 0.25f, 0.5f, 0.5625f, 0.6f, 0.625f }));   // the second to sixth of its pitches
         Assert.True(loop[^1].time - loop[^2].time > loop[1].time - loop[0].time);   // the loop grows
         foreach ((string name, string clip, int after, int step) in new[] { ("Grain_b2", "alice6", 10, 440), ("Grain_b6", "alice25", 20, 220) })
         {
@@ -55,6 +60,10 @@ public class GrainTests
             Assert.InRange(grains[0].time, after, after + 2);
             Assert.Equal(new[] { 1 + step, 1 + 2 * step, 1 + 3 * step }, grains.Take(3).Select(s => s.from));
         }
+        var passes = sounds.Where(s => s.source == "Grain_b2" || s.source == "Grain_b6").ToList();
+        for (int i = 2; i < passes.Count; i++)   // Grain_b2 and Grain_b6 take turns: neither cuts into a pass of the other
+            if (passes[i].source == passes[i - 2].source && passes[i].time - passes[i - 2].time < 0.1)
+                Assert.Equal(passes[i].source, passes[i - 1].source);
         foreach ((string name, string clip) in new[] { ("Grain_b3", "alice11"), ("Grain_b4", "alice28"), ("Grain_b5", "alice23") })
         {
             Assert.Contains(sounds, s => s.source == name);
@@ -66,8 +75,11 @@ public class GrainTests
     public void AliceKeyOneTogglesGrainB1sMuteAndLAndKSetThePlayChance()
     {
         string[] lines = Scene.Play("md_alice " + Scene.Names("Grain_b", 6) + " --seconds 20 --key 5:Alpha1 --key 10:Alpha1 --key 12:L --key 15:K");
+        var sounds = Scene.Sounds(lines);
 
         Assert.Equal(new[] { "Sound1 Off", "Sound1 On" }, lines.Where(l => l.StartsWith("Sound")));
+        Assert.DoesNotContain(sounds, s => s.source == "Grain_b1" && s.time > 5 && s.time < 10);
+        Assert.Contains(sounds, s => s.source == "Grain_b1" && s.time > 10);
         Assert.Equal(6, lines.Count(l => l == "playChance now 995, sounds will play more often"));
         Assert.Equal(6, lines.Count(l => l == "playChance now  at the originally set value: 999"));
     }
@@ -144,5 +156,47 @@ public class GrainTests
         Assert.Contains(sounds, s => s.time < 10);
         Assert.DoesNotContain(sounds, s => s.time > 10 && s.time < 20);
         Assert.Contains(sounds, s => s.time > 20);
+    }
+
+    [Theory]
+    [InlineData(typeof(md_pa_bleep), "sound1 sound9 sound13 sound26", 600)]
+    [InlineData(typeof(md_14_flute_and_bells), "sound13 sound14 flute1 flute2", 600)]
+    public void EchoDelaysReachTheTwelfthQuantizedDelay(Type script, string names, int seconds)
+    {
+        var (delays, quantizedDelays) = Drawn(script, names, seconds, "quantizedDelays", piece => piece.GetComponent<AudioEchoFilter>().delay);
+
+        Assert.Contains(quantizedDelays[11], delays);
+    }
+
+    [Theory]
+    [InlineData(typeof(md_4), "Grain_b7", 300)]
+    public void PlayLengthsReachTheSixthQuantizedLength(Type script, string names, int seconds)
+    {
+        var (lengths, quantizedLengths) = Drawn(script, names, seconds, "quantizedLengths", piece => (int)Field(piece, "playTime"));
+
+        Assert.Contains(quantizedLengths[5], lengths);
+    }
+
+    // Runs the named objects frame by frame and gathers each value they hold; with the table the values are drawn from.
+    static (HashSet<float>, float[]) Drawn(Type script, string names, int seconds, string table, Func<Component, float> value)
+    {
+        Engine.Reset();
+        UnityEngine.Random.InitState(1);
+        var pieces = names.Split(' ').Select(name => new GameObject(name).AddComponent(script)).ToList();
+        var values = new HashSet<float>();
+        Scene.Capture(() =>
+        {
+            for (int frame = 0; frame < seconds * 60; frame++)
+            {
+                Engine.Run(1 / 60f);
+                foreach (Component piece in pieces) values.Add(value(piece));
+            }
+        });
+        return (values, ((Array)Field(pieces[0], table)).Cast<object>().Select(Convert.ToSingle).ToArray());
+    }
+
+    static object Field(Component piece, string name)
+    {
+        return piece.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(piece);
     }
 }

@@ -1,4 +1,7 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -35,10 +38,10 @@ public class LoopTests
         var loop = sounds.Where(s => s.source == "sound2").ToList();
         Assert.All(loop, s => Assert.Equal("md_wet_loop_2bars", s.clip));
         Assert.Equal(loop.Count, lines.Count(l => l.StartsWith("doingPattern: ")));
-        Assert.Equal(0, loop.Count % 4);
-        for (int i = 0; i < loop.Count; i += 4)   // a run: four plays back to back
-            for (int j = i + 1; j < i + 4; j++)
+        for (int i = 0; i < loop.Count; i += 4)   // a run: four plays back to back, but the object's own end may cut the last
+            for (int j = i + 1; j < Math.Min(i + 4, loop.Count); j++)
                 Assert.Equal(loop[j - 1].time + 1 / loop[j - 1].pitch, loop[j].time, 0.02);
+        Assert.Contains(loop, s => s.pitch > 1);   // from all 24 pitches, not only the lowest eight
         Assert.Contains(sounds, s => s.time > 230);
         Assert.DoesNotContain(sounds, s => s.time > 300);
     }
@@ -63,6 +66,7 @@ public class LoopTests
             Assert.All(sounds.Where(s => s.source == "sound" + n), s => Assert.Equal("mata_mada_suki_" + parts[n - 2], s.clip));
         Assert.Contains(sounds, s => s.time > 470);
         Assert.DoesNotContain(sounds, s => s.time > 540);
+        Assert.Contains(sounds, s => s.source != "sound2" && s.source != "sound8" && s.pitch > 1);   // from all 30 pitches, not only the lowest eight
     }
 
     [Fact]
@@ -84,23 +88,30 @@ public class LoopTests
         Assert.Matches("^mata_mada_suki_8bars_([1-9]|10)$", scheduled[0].clip);
         Assert.Contains(sounds, s => s.time > 560 && s.source.StartsWith("ClipPlayer"));
         Assert.Contains(sounds, s => s.time > 560 && s.source.StartsWith("sound"));
+        Assert.Contains(sounds, s => s.source != "sound2" && s.source != "sound8" && s.pitch > 1);   // from all 30 pitches, not only the lowest eight
     }
 
-    [Fact]
-    public void PolysSwitchTheChorusOfTheClipPlayerThatPlays()
+    [Theory]
+    [InlineData(typeof(md_16_mata_mada_suki), 480)]
+    [InlineData(typeof(md_17_polys), 480)]
+    [InlineData(typeof(md_18_wet_mix), 240)]
+    public void ClipPlayersSwitchTheChorusOfTheOneThatPlaysAndReachTheTwelfthDelay(Type script, int seconds)
     {
         Engine.Reset();
         UnityEngine.Random.InitState(1);
-        md_17_polys script = new GameObject("sound1").AddComponent<md_17_polys>();
+        Component sound1 = new GameObject("sound1").AddComponent(script);
+        object Field(string name) => script.GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(sound1);
+        HashSet<float> delays = new HashSet<float>();
         Scene.Capture(() =>
         {
-            for (int second = 0; second < 200; second++)   // its filters are switched in pairs: high-pass and chorus together
+            for (int second = 0; second < seconds; second++)   // its filters are switched in pairs: high-pass and chorus together
             {
                 Engine.Run(1);
-                Assert.Equal((script.hpf0.enabled, script.hpf1.enabled), (script.chorus0.enabled, script.chorus1.enabled));
+                Assert.Equal(((AudioHighPassFilter[])Field("hpfArray")).Select(f => f.enabled), ((AudioChorusFilter[])Field("chorusArray")).Select(f => f.enabled));
+                delays.UnionWith(((AudioEchoFilter[])Field("delayArray")).Select(f => f.delay));
             }
         });
-        Assert.False(script.chorus0.enabled && script.chorus1.enabled);
+        Assert.Contains(((float[])Field("quantizedDelays"))[11], delays);
     }
 
     [Fact]

@@ -35,7 +35,7 @@ public class SequencerTests
 
         Assert.Equal(new[] { "Sound1 Off", "Sound2 Off", "Sound1 On",
             "playChance now 995, sounds will play more often", "playChance now 995, sounds will play more often",
-            "playChance now  at the originally set value: 0", "playChance now  at the originally set value: 0" },
+            "playChance now  at the originally set value: 999", "playChance now  at the originally set value: 999" },
             lines.Where(l => !l.Contains(" plays ")));
     }
 
@@ -59,7 +59,7 @@ public class SequencerTests
         var clicks = Scene.Sounds(lines).Where(s => s.clip == "808_clave").ToList();
 
         Assert.Equal(new[] { "metronome on", "metronome off", "playChance now 995, sounds will play more often",
-            "playChance now  at the originally set value: 0" }, lines.Where(l => !l.Contains(" plays ")));
+            "playChance now  at the originally set value: 999" }, lines.Where(l => !l.Contains(" plays ")));
         Assert.NotEmpty(clicks);
         Assert.All(clicks, s => Assert.InRange(s.time, 5, 15));
     }

@@ -44,10 +44,10 @@ public class md_alice : MonoBehaviour
 	private int pitchMax = 6;
 	
 	private int b2finishedTime;
-	bool b2playing;
+	static bool b2playing;
 	
 	private int b6finishedTime;
-	bool b6playing;
+	static bool b6playing;
 	
 	private bool haveSaidEnd;
 	
@@ -270,7 +270,7 @@ public class md_alice : MonoBehaviour
 	{
 		if (name == "Grain_b1")
 		{
-			if (aud.isPlaying == false)
+			if (aud.isPlaying == false && audMute == false)
 			{
 				startTime = 1;
 				
@@ -287,7 +287,7 @@ public class md_alice : MonoBehaviour
 	
 
 					pitchChoice = Random.Range (pitchMin, (pitchMax));
-					aud.pitch =  pitchChoice;
+					aud.pitch =  pitches[pitchChoice];
 					if (playCycle > 0)
 					{
 						if (pitchChoice > 11)
@@ -325,6 +325,7 @@ public class md_alice : MonoBehaviour
 		{
 			if (aud.isPlaying == false && seconds > b2finishedTime + 10 && b6playing == false)
 			{
+					b2playing = true;
 					startTime += 440;
 				
 				playTime = 440; 
@@ -409,6 +410,7 @@ public class md_alice : MonoBehaviour
 		{
 			if (aud.isPlaying == false && seconds > b6finishedTime + 20 && b2playing == false)
 			{
+					b6playing = true;
 					startTime +=220;
 				playTime = 440; 
 				

@@ -357,7 +357,7 @@ public class md_pa_bleep : MonoBehaviour
 
     public void delayPedal()
     {
-        dubber.delay = quantizedDelays[UnityEngine.Random.Range(0, 11)];
+        dubber.delay = quantizedDelays[UnityEngine.Random.Range(0, quantizedDelays.Length)];
         dubber.decayRatio = UnityEngine.Random.Range(0.7f, 0.99f);
         dubber.dryMix = 1f;
         dubber.wetMix = UnityEngine.Random.Range(0.1f, 0.75f);

@@ -279,7 +279,7 @@ public class md_18_wet_mix : MonoBehaviour
            
                     audioSources[flip].reverbZoneMix = Random.Range(0f, 1f);
 
-                    delayArray[flip].delay = quantizedDelays[Random.Range(0, 11)];
+                    delayArray[flip].delay = quantizedDelays[Random.Range(0, quantizedDelays.Length)];
                     delayArray[flip].decayRatio = Random.Range(0.7f, 0.99f);
                     delayArray[flip].dryMix = 1f;
                     delayArray[flip].wetMix = Random.Range(0.1f, 0.25f);
@@ -288,19 +288,19 @@ public class md_18_wet_mix : MonoBehaviour
                     if(hpflpf == 0) {
                         hpfArray[flip].enabled = false;
                         lpfArray[flip].enabled = true;
-                        chorus.enabled = false;
+                        chorusArray[flip].enabled = false;
                     } else if (hpflpf == 1) {
                         hpfArray[flip].enabled = true;
                         lpfArray[flip].enabled = false;
-                        chorus.enabled = true;
+                        chorusArray[flip].enabled = true;
                     } else if (hpflpf == 2) {
                         hpfArray[flip].enabled = true;
                         lpfArray[flip].enabled = true;
-                        chorus.enabled = true;
+                        chorusArray[flip].enabled = true;
                     } else if (hpflpf == 3) {
                         hpfArray[flip].enabled = false;
                         lpfArray[flip].enabled = false;
-                        chorus.enabled = false;
+                        chorusArray[flip].enabled = false;
                     }
 
                     hpfArray[flip].cutoffFrequency = Random.Range(50, 5000);
@@ -377,7 +377,7 @@ public class md_18_wet_mix : MonoBehaviour
                     }
                     else
                     {
-                        aud.pitch = quantizedPitches1[Random.Range(0, quantizedPitches.Length)];
+                        aud.pitch = quantizedPitches1[Random.Range(0, quantizedPitches1.Length)];
                         currentPitch = aud.pitch;
                         pitchCounter = 0;
                     }
@@ -403,7 +403,7 @@ public class md_18_wet_mix : MonoBehaviour
                         }
                         else
                         {
-                            aud.pitch = quantizedPitches1[Random.Range(0, quantizedPitches.Length)];
+                            aud.pitch = quantizedPitches1[Random.Range(0, quantizedPitches1.Length)];
                             if (name.Equals("sound3") || name.Equals("sound4") || name.Equals("sound5"))
                             {
                                 aud.pitch = quantizedPitches1[Random.Range(0, 8)];

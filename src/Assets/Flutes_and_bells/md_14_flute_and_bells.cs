@@ -127,7 +127,7 @@ public class md_14_flute_and_bells : MonoBehaviour
     {
         if (!aud.isPlaying && !audMute && UnityEngine.Random.Range(1, 2001) > 1999)
         {
-            dubber.delay = quantizedDelays[UnityEngine.Random.Range(0, 11)];
+            dubber.delay = quantizedDelays[UnityEngine.Random.Range(0, quantizedDelays.Length)];
             dubber.decayRatio = UnityEngine.Random.Range(0.7f, 0.99f);
             dubber.dryMix = 1f;
             dubber.wetMix = UnityEngine.Random.Range(0.1f, 0.75f);

@@ -335,9 +335,9 @@ public class md_13_pads : MonoBehaviour
             aud9.Play();
             Debug.Log("pbo frogs pitch: " + aud9.pitch + ", volume: " + aud9.volume);
         }
-        if (aud1.isPlaying)
+        if (aud9.isPlaying)
         {
-            aud1.panStereo = Random.Range(-1f, 1f);
+            aud9.panStereo = Random.Range(-1f, 1f);
         }
 
         if (!aud2.isPlaying && !aud2Mute && Random.Range(0, 100) >= playChance) //aud2 = bass
@@ -397,7 +397,7 @@ public class md_13_pads : MonoBehaviour
             aud7.pitch = pitches[pitchChooser(pitchChoice, chord2Bottom, chord2Top)];
             if (aud7.pitch == aud6.pitch) //try a second time for harmony
             { 
-                aud7.pitch = pitches[pitchChooser(pitchChoice, chord1Bottom, chord1Top)];
+                aud7.pitch = pitches[pitchChooser(pitchChoice, chord2Bottom, chord2Top)];
             }
             aud7.volume = Random.Range(volumeMin * 0.5f, volumeMax * 0.5f);
             if (aud7.pitch > 2f)
@@ -410,7 +410,7 @@ public class md_13_pads : MonoBehaviour
             aud8.pitch = pitches[pitchChooser(pitchChoice, chord2Bottom, chord2Top)];
             if (aud8.pitch == aud7.pitch || aud8.pitch == aud6.pitch) //try a'nother time for harmony
             { 
-                aud8.pitch = pitches[pitchChooser(pitchChoice, chord1Bottom, chord1Top)];
+                aud8.pitch = pitches[pitchChooser(pitchChoice, chord2Bottom, chord2Top)];
             }
             aud8.volume = Random.Range(volumeMin * 0.5f, volumeMax * 0.5f);
             if (aud8.pitch > 2f)

@@ -312,7 +312,8 @@ public class md_amen1 : MonoBehaviour
 			if(gameObject.name == "sound22" && seconds > 100) audMute = false;
 			if(gameObject.name == "sound24" && seconds > 120) audMute = false;
 		}
-		if(endMode && gameObject.name == "sound25" && !aud.isPlaying) {
+		if(endMode && gameObject.name == "sound25" && !aud.isPlaying && !haveSaidEnd) {
+			haveSaidEnd = true;
 			audMute = false;
 			aud.timeSamples = 1;
 			playTime = aud.clip.samples;

@@ -76,6 +76,7 @@ public int CurrentMeasure = 1;
 
 void Start()
 {
+    playChanceOriginal = playChance;
     aud1 = gameObject.AddComponent<AudioSource>();
     aud2 = gameObject.AddComponent<AudioSource>();
     aud3 = gameObject.AddComponent<AudioSource>();

@@ -85,6 +85,7 @@ public class md_12 : MonoBehaviour
 
     void Start()
     {
+        playChanceOriginal = playChance;
         aud1 = gameObject.AddComponent<AudioSource>();
         aud2 = gameObject.AddComponent<AudioSource>();
         aud3 = gameObject.AddComponent<AudioSource>();

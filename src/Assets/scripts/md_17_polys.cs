@@ -280,7 +280,7 @@ public class md_17_polys : MonoBehaviour {
                 audioSources[flip].pitch = 1f;
 
                 audioSources[flip].reverbZoneMix = UnityEngine.Random.Range(0.0f, 1.0f);
-                delayArray[flip].delay = quantizedDelays[UnityEngine.Random.Range(0, 11)];
+                delayArray[flip].delay = quantizedDelays[UnityEngine.Random.Range(0, quantizedDelays.Length)];
                 delayArray[flip].decayRatio = UnityEngine.Random.Range(0.7f, 0.99f);
                 delayArray[flip].dryMix = 1f;
                 delayArray[flip].wetMix = UnityEngine.Random.Range(0.1f, 0.25f);
@@ -354,7 +354,7 @@ public class md_17_polys : MonoBehaviour {
                         distortion.enabled = false;
                     }
 
-                    dubber.delay = quantizedDelays[UnityEngine.Random.Range(0, 11)];
+                    dubber.delay = quantizedDelays[UnityEngine.Random.Range(0, quantizedDelays.Length)];
                     dubber.decayRatio = UnityEngine.Random.Range(0.7f, 0.99f);
                     dubber.dryMix = 1f;
                     dubber.wetMix = UnityEngine.Random.Range(0.1f, 0.75f);
@@ -371,7 +371,7 @@ public class md_17_polys : MonoBehaviour {
                     chorus.wetMix2 = UnityEngine.Random.Range(0.0f, 0.5f);
                     chorus.wetMix3 = UnityEngine.Random.Range(0.0f, 0.3f);
 
-                    aud.pitch = quantizedPitches1[UnityEngine.Random.Range(0, quantizedPitches.Length)];
+                    aud.pitch = quantizedPitches1[UnityEngine.Random.Range(0, quantizedPitches1.Length)];
 
                     if (gameObject.name == "sound2" || gameObject.name == "sound8") {
                         aud.pitch = quantizedPitches1[UnityEngine.Random.Range(2, 21)];

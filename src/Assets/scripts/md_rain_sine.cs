@@ -104,7 +104,7 @@ public class md_rain_sine : MonoBehaviour {
 					else { aud1.pitch = (aud3.pitch + pitchInc);}
 				
 					if (aud1.pitch > 1f) { Debug.Log ("aud1.pitch: " + aud1.pitch + ", which is " + (277.18+(aud1.pitch-1f)*4417.6) + "hz"); }
-					else if (aud1.pitch < 1f) { Debug.Log ("aud1.pitch: " + aud1.pitch + ", which is " + (277.18+ (1-aud1.pitch)*4417.6) + "hz"); }
+					else if (aud1.pitch < 1f) { Debug.Log ("aud1.pitch: " + aud1.pitch + ", which is " + (277.18- (1-aud1.pitch)*4417.6) + "hz"); }
 					else if (aud1.pitch == 1f) { Debug.Log ("aud1.pitch: " + aud1.pitch + ", which is 277.18hz, the original."); }
 			
 						aud1.Play();
@@ -135,7 +135,7 @@ public class md_rain_sine : MonoBehaviour {
 			
 					aud2.pitch = (aud1.pitch + pitchInc); 	
 					if (aud2.pitch > 1f) { Debug.Log ("aud2.pitch: " + aud2.pitch + ", which is " + (277.18+(aud2.pitch-1f)*4417.6) + "hz"); }
-					else if (aud2.pitch < 1f) { Debug.Log ("aud2.pitch: " + aud2.pitch + ", which is " + (277.18+ (1-aud2.pitch)*4417.6) + "hz"); }
+					else if (aud2.pitch < 1f) { Debug.Log ("aud2.pitch: " + aud2.pitch + ", which is " + (277.18- (1-aud2.pitch)*4417.6) + "hz"); }
 					else if (aud2.pitch == 1f) { Debug.Log ("aud2.pitch: " + aud2.pitch + ", which is 277.18hz, the original."); }
 			
 					aud2.Play();
@@ -166,7 +166,7 @@ public class md_rain_sine : MonoBehaviour {
 					aud3.pitch = (aud1.pitch + pitchInc); 	
 					
 					if (aud3.pitch > 1f) { Debug.Log ("aud3.pitch: " + aud3.pitch + ", which is " + (277.18+(aud3.pitch-1f)*4417.6) + "hz"); }
-					else if (aud3.pitch < 1f) { Debug.Log ("aud3.pitch: " + aud3.pitch + ", which is " + (277.18+ (1-aud3.pitch)*4417.6) + "hz"); }
+					else if (aud3.pitch < 1f) { Debug.Log ("aud3.pitch: " + aud3.pitch + ", which is " + (277.18- (1-aud3.pitch)*4417.6) + "hz"); }
 					else if (aud3.pitch == 1f) { Debug.Log ("aud3.pitch: " + aud3.pitch + ", which is 277.18hz, the original."); }
 
 					aud3.Play();
@@ -198,7 +198,7 @@ public class md_rain_sine : MonoBehaviour {
 					aud4.pitch = (aud2.pitch + pitchInc); 	
 					
 					if (aud4.pitch > 1f) { Debug.Log ("aud4.pitch: " + aud4.pitch + ", which is " + (277.18+(aud4.pitch-1f)*4417.6) + "hz"); }
-					else if (aud4.pitch < 1f) { Debug.Log ("aud4.pitch: " + aud4.pitch + ", which is " + (277.18+ (1-aud4.pitch)*4417.6) + "hz"); }
+					else if (aud4.pitch < 1f) { Debug.Log ("aud4.pitch: " + aud4.pitch + ", which is " + (277.18- (1-aud4.pitch)*4417.6) + "hz"); }
 					else if (aud4.pitch == 1f) { Debug.Log ("aud4.pitch: " + aud4.pitch + ", which is 277.18hz, the original."); }
 			
 					aud4.Play();

@@ -412,7 +412,7 @@ public class md_4 : MonoBehaviour {
 			if (name != "Grain_b7") {
 				playTime = UnityEngine.Random.Range (playTimeNewMin, playTimeNewMax);
 			} else if (name == "Grain_b7") {
-				playTime = quantizedLengths[UnityEngine.Random.Range(0,5)];
+				playTime = quantizedLengths[UnityEngine.Random.Range(0,quantizedLengths.Length)];
 			}
 
 			// Handle Dubber
@@ -460,7 +460,7 @@ public class md_4 : MonoBehaviour {
 
 			if(name == "Grain_b7"){
 
-					startTime = startTime + quantizedLengths[UnityEngine.Random.Range(0,5)];
+					startTime = startTime + quantizedLengths[UnityEngine.Random.Range(0,quantizedLengths.Length)];
 					if (startTime >= clipLength || startTime + playTime > clipLength) {
 						startTime = 1;
 					}

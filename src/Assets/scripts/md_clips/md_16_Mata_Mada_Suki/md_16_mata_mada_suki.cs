@@ -204,7 +204,7 @@ public class md_16_mata_mada_suki : MonoBehaviour
 					UnityEngine.Debug.Log(name + " playing " + this.audioSources[this.flip].clip + " next go round");
 					this.audioSources[this.flip].pitch = 1f;
 					this.audioSources[this.flip].reverbZoneMix = UnityEngine.Random.Range(0f, 1f);
-					this.delayArray[this.flip].delay = this.quantizedDelays[UnityEngine.Random.Range(0, 11)];
+					this.delayArray[this.flip].delay = this.quantizedDelays[UnityEngine.Random.Range(0, this.quantizedDelays.Length)];
 					this.delayArray[this.flip].decayRatio = UnityEngine.Random.Range(0.7f, 0.99f);
 					this.delayArray[this.flip].dryMix = 1f;
 					this.delayArray[this.flip].wetMix = UnityEngine.Random.Range(0.1f, 0.25f);
@@ -213,25 +213,25 @@ public class md_16_mata_mada_suki : MonoBehaviour
 					{
 						this.hpfArray[this.flip].enabled = false;
 						this.lpfArray[this.flip].enabled = true;
-						this.chorus.enabled = false;
+						this.chorusArray[this.flip].enabled = false;
 					}
 					else if (filterSelector == 1)
 					{
 						this.hpfArray[this.flip].enabled = true;
 						this.lpfArray[this.flip].enabled = false;
-						this.chorus.enabled = true;
+						this.chorusArray[this.flip].enabled = true;
 					}
 					else if (filterSelector == 2)
 					{
 						this.hpfArray[this.flip].enabled = true;
 						this.lpfArray[this.flip].enabled = true;
-						this.chorus.enabled = true;
+						this.chorusArray[this.flip].enabled = true;
 					}
 					else if (filterSelector == 3)
 					{
 						this.hpfArray[this.flip].enabled = false;
 						this.lpfArray[this.flip].enabled = false;
-						this.chorus.enabled = false;
+						this.chorusArray[this.flip].enabled = false;
 					}
 					this.hpfArray[this.flip].cutoffFrequency = UnityEngine.Random.Range(50, 5000);
 					this.hpfArray[this.flip].highpassResonanceQ = UnityEngine.Random.Range(1f, 3.5f);
@@ -275,7 +275,7 @@ public class md_16_mata_mada_suki : MonoBehaviour
 					this.chorus.enabled = false;
 					this.distortion.enabled = false;
 				}
-				this.dubber.delay = this.quantizedDelays[UnityEngine.Random.Range(0, 11)];
+				this.dubber.delay = this.quantizedDelays[UnityEngine.Random.Range(0, this.quantizedDelays.Length)];
 				this.dubber.decayRatio = UnityEngine.Random.Range(0.7f, 0.99f);
 				this.dubber.dryMix = 1f;
 				this.dubber.wetMix = UnityEngine.Random.Range(0.1f, 0.75f);
@@ -291,7 +291,7 @@ public class md_16_mata_mada_suki : MonoBehaviour
 				this.chorus.wetMix1 = UnityEngine.Random.Range(0f, 0.7f);
 				this.chorus.wetMix2 = UnityEngine.Random.Range(0f, 0.5f);
 				this.chorus.wetMix3 = UnityEngine.Random.Range(0f, 0.3f);
-				this.aud.pitch = this.quantizedPitches1[UnityEngine.Random.Range(0, this.quantizedPitches.Length)];
+				this.aud.pitch = this.quantizedPitches1[UnityEngine.Random.Range(0, this.quantizedPitches1.Length)];
 				if (name == "sound2" || name == "sound8")
 				{
 					this.aud.pitch = this.quantizedPitches1[UnityEngine.Random.Range(2, 21)];
