@@ -55,6 +55,7 @@ public class md_15_welviza808s : MonoBehaviour
 
 	void Start()
 	{
+		playChanceOriginal = playChance;
 		aud1 = gameObject.AddComponent<AudioSource>();
 		aud2 = gameObject.AddComponent<AudioSource>();
 		aud3 = gameObject.AddComponent<AudioSource>();

@@ -237,6 +237,10 @@ public class v2_dnb1 : MonoBehaviour {
         if (seconds > endTime)
         {
             haveSaidEnd = true;
+            if(aud.clip == sound1 && aud.isPlaying && aud.timeSamples >= (startTime + playTime))
+            {
+                aud.Stop();
+            }
         }
 
         if(!haveSaidEnd)

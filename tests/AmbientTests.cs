@@ -72,19 +72,20 @@ public class AmbientTests
             if (i % 2 == 0) Assert.Matches("^GrandPiano C#0 (f|ff|mf|p)$", piano[i].Single().clip);
             else Assert.Equal(3, piano[i].Count());
         }
-        Assert.Contains(sounds, s => s.clip == "south_melbourne");
-        Assert.All(sounds.Where(s => s.clip == "rain_loop" && s.time > 1.1), s => Assert.InRange(s.pitch, 1, 2));
+        foreach (string clip in new[] { "south_melbourne", "rain_loop" })   // at pitch 1 until the first chord, their one-second clips come round at 1 s
+            Assert.Equal(new[] { 0, 1.0 }, sounds.Where(s => s.clip == clip).Take(2).Select(s => s.time));
+        Assert.All(sounds.Where(s => s.clip == "rain_loop"), s => Assert.InRange(s.pitch, 1, 2));
     }
 
     [Fact]
     public void PianoChordKeyMMutesTheAtmosphereAndTheChords()
     {
-        string[] lines = Scene.Play("md_piano_chord --seconds 400 --key 20:M --key 300:M");
+        string[] lines = Scene.Play("md_piano_chord --seconds 400 --key 19:M --key 300:M");
         var sounds = Scene.Sounds(lines);
 
         Assert.Equal(new[] { "mute true", "mute false" }, lines.Where(l => l.StartsWith("mute")));
         var chords = sounds.Where(s => s.clip.StartsWith("GrandPiano ")).GroupBy(s => s.time).Where(g => g.Count() == 3).Select(g => g.Key).ToList();
-        Assert.DoesNotContain(chords, time => time > 22 && time < 300);
+        Assert.DoesNotContain(sounds, s => s.clip.StartsWith("GrandPiano ") && s.time > 19 && s.time < 300);   // nor the fundamental after the chord
         Assert.Contains(chords, time => time > 300);
         Assert.DoesNotContain(sounds, s => s.clip == "south_melbourne" && s.time > 22 && s.time < 300);
         Assert.Equal(1, sounds.First(s => s.clip == "south_melbourne" && s.time >= 300).volume);   // back at its full volume

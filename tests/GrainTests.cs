@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -109,6 +108,7 @@ public class GrainTests
         var played = lines.Where(l => l.Contains(" played!, startTime: 1, playTime: ")).ToList();
         Assert.Equal(midi.Select(s => s.source), played.Select(l => l.Split(' ')[0]));
         Assert.All(midi, s => Assert.Equal(1, s.from));
+        Assert.Contains(played, l => l.Contains(", playTime: 23625,"));   // the sixth and shortest of the quantized lengths
         Assert.Contains(sounds, s => s.time > 410);
         Assert.DoesNotContain(sounds, s => s.time > 480);
     }
@@ -136,10 +136,10 @@ public class GrainTests
     [Fact]
     public void OptRmxPlaysRandomBbClipsWithRandomSettings()
     {
-        var sounds = Scene.Sounds(Scene.Play("OPT_RMX " + Scene.Names("sound", 4)));
+        var sounds = Scene.Sounds(Scene.Play("OPT_RMX " + Scene.Names("sound", 4) + " --seconds 300"));
 
         for (int n = 1; n <= 4; n++)
-            Assert.Contains(sounds, s => s.source == "sound" + n);
+            Assert.Contains(sounds, s => s.source == "sound" + n && s.clip == "md_bb" + 32 * n);   // the last of its group too
         Assert.All(sounds, s => Assert.InRange(int.Parse(s.clip.Substring(5)), 32 * (s.source[5] - '1') + 1, 32 * (s.source[5] - '0')));   // each object its group of md_bb1 … md_bb128
         Assert.All(sounds, s => Assert.InRange(s.pitch, 0.125f, 16f));
         Assert.All(sounds, s => Assert.InRange(s.volume, 0.35f, 0.75f));
@@ -161,6 +161,9 @@ public class GrainTests
     [Theory]
     [InlineData(typeof(md_pa_bleep), "sound1 sound9 sound13 sound26", 600)]
     [InlineData(typeof(md_14_flute_and_bells), "sound13 sound14 flute1 flute2", 600)]
+    [InlineData(typeof(md_9), "sound1 sound2 sound3 sound4", 600)]
+    [InlineData(typeof(md_9_v2), "sound1 sound6 sound9", 480)]
+    [InlineData(typeof(md_amen_v1), "sound1 sound9", 300)]
     public void EchoDelaysReachTheTwelfthQuantizedDelay(Type script, string names, int seconds)
     {
         var (delays, quantizedDelays) = Drawn(script, names, seconds, "quantizedDelays", piece => piece.GetComponent<AudioEchoFilter>().delay);
@@ -172,7 +175,7 @@ public class GrainTests
     [InlineData(typeof(md_4), "Grain_b7", 300)]
     public void PlayLengthsReachTheSixthQuantizedLength(Type script, string names, int seconds)
     {
-        var (lengths, quantizedLengths) = Drawn(script, names, seconds, "quantizedLengths", piece => (int)Field(piece, "playTime"));
+        var (lengths, quantizedLengths) = Drawn(script, names, seconds, "quantizedLengths", piece => (int)Scene.Field(piece, "playTime"));
 
         Assert.Contains(quantizedLengths[5], lengths);
     }
@@ -192,11 +195,6 @@ public class GrainTests
                 foreach (Component piece in pieces) values.Add(value(piece));
             }
         });
-        return (values, ((Array)Field(pieces[0], table)).Cast<object>().Select(Convert.ToSingle).ToArray());
-    }
-
-    static object Field(Component piece, string name)
-    {
-        return piece.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(piece);
+        return (values, ((Array)Scene.Field(pieces[0], table)).Cast<object>().Select(Convert.ToSingle).ToArray());
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -100,7 +99,7 @@ public class LoopTests
         Engine.Reset();
         UnityEngine.Random.InitState(1);
         Component sound1 = new GameObject("sound1").AddComponent(script);
-        object Field(string name) => script.GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(sound1);
+        object Field(string name) => Scene.Field(sound1, name);
         HashSet<float> delays = new HashSet<float>();
         Scene.Capture(() =>
         {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -39,6 +40,12 @@ static class Scene
                 float.Parse(m.Groups[4].Value, CultureInfo.InvariantCulture), float.Parse(m.Groups[5].Value, CultureInfo.InvariantCulture),
                 int.Parse(m.Groups[6].Value)))
             .ToList();
+    }
+
+    // A field of a script, private or not, as the engine's inspector sees it.
+    public static object Field(object script, string name)
+    {
+        return script.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(script);
     }
 
     // "sound1 sound2 ... soundN"

@@ -83,7 +83,7 @@ public class SequencerTests
         string[] lines = Scene.Play("md_15_welviza808s --seconds 20 --key 5:M --key 10:M --key 15:L --key 18:K");
 
         Assert.Equal(new[] { "metronome on", "metronome off", "playChance now 995, sounds will play more often",
-            "playChance now  at the originally set value: 0" }, lines.Where(l => !l.Contains(" plays ") && l != "bop"));
+            "playChance now  at the originally set value: 999" }, lines.Where(l => !l.Contains(" plays ") && l != "bop"));
     }
 
     [Fact]
@@ -105,6 +105,7 @@ public class SequencerTests
             else if (words.Length > 3 && words[1] == "epiano") Assert.Equal("epiano_" + length + "_" + root + "_4bars", words[3]);
         }
         Assert.Contains(sounds, s => s.clip.StartsWith("epiano_short_"));
+        Assert.All(sounds.Where(s => s.source == "bass"), s => Assert.Equal(0.35f, s.volume));   // not drifted by the other parts' choosers
     }
 
     [Fact]

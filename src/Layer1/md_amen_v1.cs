@@ -284,7 +284,7 @@ public class md_amen_v1 : MonoBehaviour
                     if (ef == 1) { lpf.enabled = true; }
 
                     thisMode++;
-                    dubber.delay = quantizedDelays[Random.Range(0, 11)];
+                    dubber.delay = quantizedDelays[Random.Range(0, quantizedDelays.Length)];
                     dubber.decayRatio = Random.Range(0.7f, 0.99f);
                     dubber.dryMix = 1f;
                     dubber.wetMix = Random.Range(0.1f, 0.25f);
@@ -332,7 +332,7 @@ public class md_amen_v1 : MonoBehaviour
                     if (ef == 4) { lpf.enabled = true; }
 
                     thisMode++;
-                    dubber.delay = quantizedDelays[Random.Range(0, 11)];
+                    dubber.delay = quantizedDelays[Random.Range(0, quantizedDelays.Length)];
                     dubber.decayRatio = Random.Range(0.7f, 0.99f);
                     dubber.dryMix = 1;
                     dubber.wetMix = Random.Range(0.1f, 0.75f);

@@ -542,19 +542,19 @@ public class OPT_RMX : MonoBehaviour
 		{
 			if (this.name == "sound1")
 			{
-				aud.clip = clips[Random.Range(0, 31)];
+				aud.clip = clips[Random.Range(0, 32)];
 			}
 			else if (this.name == "sound2")
 			{
-				aud.clip = clips[Random.Range(32, 63)];
+				aud.clip = clips[Random.Range(32, 64)];
 			}
 			else if (this.name == "sound3")
 			{
-				aud.clip = clips[Random.Range(64, 95)];
+				aud.clip = clips[Random.Range(64, 96)];
 			}
 			else if (this.name == "sound4")
 			{
-				aud.clip = clips[Random.Range(96, 127)];
+				aud.clip = clips[Random.Range(96, 128)];
 			}
 			else
 			{

@@ -238,7 +238,7 @@ public class md_piano_chord : MonoBehaviour
     private bool playFund = true;
 
     //Pitch choosers and multiplier
-    private float audChord1BasicPitchChooser, audChord2BasicPitchChooser, audChord3BasicPitchChooser, audChord1RealPitchChooser, audChord2RealPitchChooser, audChord3RealPitchChooser;
+    private float audChord1BasicPitchChooser = 1f, audChord2BasicPitchChooser = 1f, audChord3BasicPitchChooser, audChord1RealPitchChooser, audChord2RealPitchChooser, audChord3RealPitchChooser;
     private int audChord1PitchMultiplier;
     private float[] multipliers = new float[5];
 
@@ -330,7 +330,7 @@ public class md_piano_chord : MonoBehaviour
             audRainGoingUp = true;
         }
 
-        if (audFundamental.isPlaying == false && audChord1.isPlaying == false && audChord2.isPlaying == false && audChord3.isPlaying == false && playFund == true)
+        if (audFundamental.isPlaying == false && audChord1.isPlaying == false && audChord2.isPlaying == false && audChord3.isPlaying == false && playFund == true && mute == false)
         {
             int dynamicChoice = Random.Range(1, 5);
             if (dynamicChoice == 1) { audFundamental.clip = soundCsharp0f; }

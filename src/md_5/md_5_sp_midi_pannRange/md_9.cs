@@ -175,7 +175,7 @@ public class md_9 : MonoBehaviour
             {
                 if (Random.Range(1, 1001 + 1) > 1000 - 1) //0.2%
                 {
-                    dubber.delay = quantizedDelays[Random.Range(0, 11)];
+                    dubber.delay = quantizedDelays[Random.Range(0, quantizedDelays.Length)];
                     dubber.decayRatio = Random.Range(0.7f, 0.99f);
                     dubber.dryMix = 1f;
                     dubber.wetMix = Random.Range(0.1f, 0.75f);
@@ -225,7 +225,7 @@ public class md_9 : MonoBehaviour
             {
                 if (Random.Range(5, 1006) > 755) //about 25%
                 {
-                    dubber.delay = quantizedDelays[Random.Range(0, 11)];
+                    dubber.delay = quantizedDelays[Random.Range(0, quantizedDelays.Length)];
                     dubber.decayRatio = Random.Range(0.7f, 0.99f);
                     dubber.dryMix = 1f;
                     dubber.wetMix = Random.Range(0.1f, 0.75f);
@@ -237,7 +237,7 @@ public class md_9 : MonoBehaviour
                     fadeSound = false;
                     startTime = 1;
 
-                    playTime = quantizedLengths[Random.Range(0, 5)];
+                    playTime = quantizedLengths[Random.Range(0, quantizedLengths.Length)];
 
                     if (name == "sound6")
                     {
@@ -270,7 +270,7 @@ public class md_9 : MonoBehaviour
             {
                 if (Random.Range(0, 6000 + 1) > 5999)
                 {
-                    dubber.delay = quantizedDelays[Random.Range(0, 11)];
+                    dubber.delay = quantizedDelays[Random.Range(0, quantizedDelays.Length)];
                     dubber.decayRatio = Random.Range(0.7f, 0.99f);
                     dubber.dryMix = 1f;
                     dubber.wetMix = Random.Range(0.1f, 0.75f);
@@ -286,7 +286,7 @@ public class md_9 : MonoBehaviour
                     fadeSound = false;
                     startTime = 1;
 
-                    playTime = quantizedLengths[Random.Range(0, 5)];
+                    playTime = quantizedLengths[Random.Range(0, quantizedLengths.Length)];
 
                     aud.pitch = quantizedPitches[Random.Range(3, 7)];
 

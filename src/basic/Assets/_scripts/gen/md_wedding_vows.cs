@@ -459,15 +459,15 @@ public class md_wedding_vows : MonoBehaviour {
 		noteLength="long";
 		patternCount=1;
 		firstTime=true;
-		chooseBass();
-		choosePad();
-		chooseChimes();
-		chooseFizzbell();
-		chooseCymbal606();
-		chooseEpiano();
-		chooseHiHat();
-		chooseStabs();
-		chooseGlide();
+		if(name=="bass") chooseBass();
+		if(name=="pad") choosePad();
+		if(name=="chimes") chooseChimes();
+		if(name=="fizzbell") chooseFizzbell();
+		if(name=="cymbal606") chooseCymbal606();
+		if(name=="epiano") chooseEpiano();
+		if(name=="hihat") chooseHiHat();
+		if(name=="stabs") chooseStabs();
+		if(name=="glide") chooseGlide();
 
 
 		//sequencer setup
@@ -719,7 +719,7 @@ public class md_wedding_vows : MonoBehaviour {
 			if(rootNote=="A"){aud.clip=glideClips[5];}
 			if(rootNote=="B"){aud.clip=glideClips[6];}
 			aud.volume +=Random.Range(-0.05f,0.05f);
-			if(aud.volume>=volumeMax*0.5f || aud.volume<=volumeMin){aud.volume=Random.Range(volumeMin,volumeMax*0.75f);}
+			if(aud.volume>=volumeMax*0.75f || aud.volume<=volumeMin){aud.volume=Random.Range(volumeMin,volumeMax*0.75f);}
 		}
 		else if(noteLength=="long"){
 			aud.clip=null;
