@@ -171,11 +171,10 @@ public class GrainTests
         Assert.Contains(quantizedDelays[11], delays);
     }
 
-    [Theory]
-    [InlineData(typeof(md_4), "Grain_b7", 300)]
-    public void PlayLengthsReachTheSixthQuantizedLength(Type script, string names, int seconds)
+    [Fact]
+    public void Md4GrainB7ReachesTheSixthQuantizedLength()
     {
-        var (lengths, quantizedLengths) = Drawn(script, names, seconds, "quantizedLengths", piece => (int)Scene.Field(piece, "playTime"));
+        var (lengths, quantizedLengths) = Drawn(typeof(md_4), "Grain_b7", 300, "quantizedLengths", piece => (int)Scene.Field(piece, "playTime"));
 
         Assert.Contains(quantizedLengths[5], lengths);
     }

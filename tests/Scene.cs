@@ -42,7 +42,7 @@ static class Scene
             .ToList();
     }
 
-    // A field of a script, private or not, as the engine's inspector sees it.
+    // A script's field, private or not.
     public static object Field(object script, string name)
     {
         return script.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(script);
